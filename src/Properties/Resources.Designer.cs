@@ -168,6 +168,16 @@ namespace Lornenix.Properties {
         }
         
         /// <summary>
+        ///   查找类似 (图标) 的 System.Drawing.Icon 类型的本地化资源。
+        /// </summary>
+        internal static System.Drawing.Icon BelvaviaIcon {
+            get {
+                object obj = ResourceManager.GetObject("BelvaviaIcon", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
         ///   查找类似 (Bitmap) 的 System.Drawing.Bitmap 类型的本地化资源。
         /// </summary>
         internal static System.Drawing.Bitmap other {

@@ -58,6 +58,8 @@ namespace Lornenix.SQL
                  "N2703DeviceIP TEXT,N2703DevicePort TEXT,N2703StartData TEXT,N2703Flow TEXT,N2703Time TEXT,N2703RunIndex TEXT,N2703Elevation TEXT,N2703EndPress TEXT," +
                  "N2703Langs TEXT,N2703LstRun TEXT,N2703RunWay TEXT,N2703Unit TEXT,N2703UnitName TEXT,N2703Interval TEXT,N2703AppType TEXT,N2703IsQC TEXT,N2703IsTimeOverHundred TEXT,N2703IP TEXT,N2703Port TEXT,N2703NeedLeakCheck TEXT,N2703AtmPressure TEXT" +
                  ");";
+            CreateN2703DataSql += "CREATE TABLE IF NOT EXISTS N2703Data (ID INTEGER PRIMARY KEY, Name TEXT, CreateTime TEXT);";
+            CreateN2703DataSql += "CREATE TABLE IF NOT EXISTS N2703DataDetail (ID INTEGER PRIMARY KEY, NID INTEGER, Time INTEGER, Flow REAL, Press REAL, Unit INTEGER, backup TEXT);";
 
             // The LIKE test matches the text of the table's CREATE statement in sqlite_master, so
             // any column whose definition mentions backup counts as present.

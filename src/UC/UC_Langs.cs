@@ -6,7 +6,6 @@
  * the file and then refill the list. Closing refills the list from the file.
  */
 using Lornenix.Helper;
-using Lornenix.Page;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -505,7 +505,7 @@ namespace Lornenix.UC
         /// </summary>
         private void ShowAct_Press()
         {
-            double ss = N2703Helper.n2703Setting.AtmPressure;
+            double ss = (double)N2703Helper.n2703Setting.AtmPressure;
             ss = Math.Round(ss, 2, MidpointRounding.AwayFromZero);
             if (N2703Helper.n2703Setting.Unit == 2)
             {
@@ -581,7 +581,7 @@ namespace Lornenix.UC
                 // indices and may refresh AtmPressure.
                 CmbDefault_SelectedIndexChangedTwo(null, null);
                 d_time = Convert.ToDouble(numTime.Value * 60);
-                d_p1 = N2703Helper.n2703Setting.AtmPressure;
+                d_p1 = (double)N2703Helper.n2703Setting.AtmPressure;
                 d_pipeLength = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex]);
                 // Volume in litres × 1000 gives mL, which is scaled by (end pressure + atmospheric
                 // pressure) / 14.69 and divided by minutes. For example, 6 L over 24 h (1440 min)
@@ -708,7 +708,7 @@ namespace Lornenix.UC
 
                 // The same pressure correction as in Parameter_Changed. Here the stored indices
                 // are read as they are, without first copying the combo selections.
-                double d_p1 = N2703Helper.n2703Setting.AtmPressure;
+                double d_p1 = (double)N2703Helper.n2703Setting.AtmPressure;
                 double d_pipeLength = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex]);
                 double flow = Math.Round((d_volume * 1000 * ((d_pipeLength + d_p1) / 14.69)) / d_time, 1, MidpointRounding.AwayFromZero);
                 double MaxFlow = N2703Helper.n2703Setting.AppType.Equals("Brilerel") ? 50 : 99.9;
