@@ -33,7 +33,7 @@ namespace Lornenix
         public Image HelpButtonImage
         {
             get { return btnHelp.Image; }
-            set { btnHelp.Image = value; btnHelp.Text = value == null ? "?" : string.Empty; }
+            set { btnHelp.Image = value; }
         }
 
         protected override void OnLoad(EventArgs e)

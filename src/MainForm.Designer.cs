@@ -509,7 +509,7 @@ namespace Lornenix
             // dockPanel2
             // 
             this.dockPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dockPanel2.DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingMdi;
+            this.dockPanel2.DocumentStyle = WeifenLuo.WinFormsUI.Docking.DocumentStyle.DockingWindow;
             this.dockPanel2.Location = new System.Drawing.Point(1, 147);
             this.dockPanel2.Name = "dockPanel2";
             this.dockPanel2.Size = new System.Drawing.Size(1123, 491);
