@@ -2,7 +2,7 @@
  * Starts the program once for all tests, as Program.Main does, after pointing its stored settings
  * at a fake pump on 127.0.0.3 (a free port) and the host at 127.0.0.1, so nothing leaves this
  * machine. The fake pump answers Link/L and V from its fields and keeps every other command for the
- * tests, which answer it with Reply. Ui/UiAsync run code on the program's UI thread; Dialog waits
+ * tests, which answer it with Reply; Silent makes it stop answering. Ui/UiAsync run code on the program's UI thread; Dialog waits
  * for a modal window, and Msg for a message box, which it answers.
  */
 using System;
@@ -33,6 +33,10 @@ public class AppFixture : IDisposable
     public readonly BlockingCollection<string> Received = new BlockingCollection<string>();
     public volatile string LinkReply = "L(T001)(-1.23)(4.50)(25)";
     public volatile string VersionReply = "V1.50(Brilerel)5V";
+    /// <summary>While set, the fake pump answers nothing and keeps nothing.</summary>
+    public volatile bool Silent;
+    /// <summary>How many V probes the program has sent.</summary>
+    public int VersionProbes;
     public MainForm Main { get; private set; }
     private readonly Thread uiThread;
 
@@ -71,8 +75,9 @@ public class AppFixture : IDisposable
             string msg;
             try { msg = Encoding.ASCII.GetString(Pump.Receive(ref from)).Trim(); }
             catch (Exception e) when (e is ObjectDisposedException || e is SocketException) { return; }
+            if (Silent) continue;
             if (msg == "Link" || msg == "L") Reply(LinkReply);
-            else if (msg == "V") Reply(VersionReply);
+            else if (msg == "V") { Interlocked.Increment(ref VersionProbes); Reply(VersionReply); }
             else Received.Add(msg);
         }
     }
