@@ -2,8 +2,8 @@
  * Starts the program once for all tests, as Program.Main does, after pointing its stored settings
  * at a fake pump on 127.0.0.3 (a free port) and the host at 127.0.0.1, so nothing leaves this
  * machine. The fake pump answers Link/L and V from its fields and keeps every other command for the
- * tests, which answer it with Reply; Silent makes it stop answering. Ui/UiAsync run code on the program's UI thread; Dialog waits
- * for a modal window, and Msg for a message box, which it answers.
+ * tests, which answer it with Reply; Silent makes it stop answering. Ui/UiAsync run code on the
+ * program's UI thread; Dialog waits for a modal window, and Msg for a message box, which it answers.
  */
 using System;
 using System.Collections.Concurrent;
