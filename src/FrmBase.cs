@@ -18,7 +18,6 @@ namespace Lornenix
         public FrmBase()
         {
             Padding = new Padding(1, 33, 1, 1);
-            btnHelp.Size = new Size(30, 30);
             btnHelp.FlatStyle = FlatStyle.Flat;
             btnHelp.FlatAppearance.BorderSize = 0;
             btnHelp.ImageAlign = ContentAlignment.MiddleCenter;
@@ -38,9 +37,10 @@ namespace Lornenix
 
         protected override void OnLoad(EventArgs e)
         {
-            btnHelp.Location = new Point(ClientSize.Width - btnHelp.Width - 2, 2);
-            btnHelp.Visible = HelpButton;
             base.OnLoad(e);
+            // Placed after the form has scaled itself, so the bar keeps its 33 pixels.
+            btnHelp.Bounds = new Rectangle(ClientSize.Width - 32, 2, 30, 30);
+            btnHelp.Visible = HelpButton;
         }
 
         public void UpdateUI(Action action)
