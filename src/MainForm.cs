@@ -126,7 +126,7 @@ namespace Lornenix
             this.btnPurgeSystem.Click += BtnPurgeSystem_Click;
             this.purgeSystemToolStripMenuItem.Click += BtnPurgeSystem_Click;
             this.btnLeakCheck.Click += BtnLeakCheck_Click;
-            this.leakCheckToolStripMenuItem.Click -= BtnLeakCheck_Click;
+            this.leakCheckToolStripMenuItem.Click += BtnLeakCheck_Click;
             N2703Helper.Action_RefreshMainBtn = RefreshMainBtn;
             N2703Helper.Action_RefreshUser = RefreshUser;
             switchUserToolStripMenuItem.Click += SwitchUserToolStripMenuItem_Click;
@@ -442,6 +442,7 @@ namespace Lornenix
                     N2703Helper.n2703Setting.IsOverHundred = 0;
                     N2703Helper._RunningStatus = N2703Helper.RunningStatus.idle;
                 }
+                N2703Helper.Action_RefreshLeakBtn?.Invoke();
 
                 //刷新设备界面参数
                 if (!N2703Helper.IsSetMaxValue)

@@ -173,7 +173,8 @@ namespace Lornenix.UC
 
             // These delegates let helper code add log lines, toggle the send button, rebuild the
             // end-pressure list, show the serial number field, send the run message, show the
-            // loading overlay and recompute the run info.
+            // loading overlay, recompute the run info and follow the running status on the leak
+            // check button.
             N2703Helper.Action_AddMsg = AddMsg;
             N2703Helper.Action_RefreshSendButton = RefreshSendButton;
             N2703Helper.Action_RefreshEndPress = RefreshEndPress;
@@ -181,6 +182,7 @@ namespace Lornenix.UC
             N2703Helper.Action_SendPara = SendParameter;
             N2703Helper.Action_RefreshInitial = RefreshInitial;
             N2703Helper.Action_RefreshRunInfo = RefreshRunInfo;
+            N2703Helper.Action_RefreshLeakBtn = RefreshLeakBtn;
         }
 
         /// <summary>
