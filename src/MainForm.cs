@@ -402,6 +402,21 @@ namespace Lornenix
                 // updated.
                 if (lst.Count <= 3 && lst[1].Equals("Null")) return;
 
+                // A sixth field carries the running status as an integer that is cast to
+                // RunningStatus; without it, the status falls back to idle. Read before the ID, so
+                // the run-info refresh for a new device encodes the run time in its hour width.
+                if (lst.Count > 5)
+                {
+                    N2703Helper.n2703Setting.IsOverHundred = 1;
+                    N2703Helper._RunningStatus = (N2703Helper.RunningStatus)Convert.ToInt32(lst[5]);
+                }
+                else
+                {
+                    N2703Helper.n2703Setting.IsOverHundred = 0;
+                    N2703Helper._RunningStatus = N2703Helper.RunningStatus.idle;
+                }
+                N2703Helper.Action_RefreshLeakBtn?.Invoke();
+
                 if (!iD.Equals("NULL"))
                 {
                     // After a link loss, CurrentDevice is cleared to empty, so the first valid ID
@@ -430,19 +445,6 @@ namespace Lornenix
                     N2703Helper.Action_RefreshSN?.Invoke(false);
                     N2703Helper.Action_RefreshActPressure?.Invoke(true);//实际压力
                 }
-                // A sixth field carries the running status as an integer that is cast to
-                // RunningStatus; without it, the status falls back to idle.
-                if (lst.Count > 5)
-                {
-                    N2703Helper.n2703Setting.IsOverHundred = 1;
-                    N2703Helper._RunningStatus = (N2703Helper.RunningStatus)Convert.ToInt32(lst[5]);
-                }
-                else
-                {
-                    N2703Helper.n2703Setting.IsOverHundred = 0;
-                    N2703Helper._RunningStatus = N2703Helper.RunningStatus.idle;
-                }
-                N2703Helper.Action_RefreshLeakBtn?.Invoke();
 
                 //刷新设备界面参数
                 if (!N2703Helper.IsSetMaxValue)

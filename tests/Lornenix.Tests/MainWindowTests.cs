@@ -40,4 +40,21 @@ public class MainWindowTests
             AppFixture.WaitFor(() => N2703Helper.CurrentDevice == "T001" && !N2703Helper.isSendVersionflag, 10000);
         }
     }
+
+    [Fact]
+    public void ANewDeviceWithRunningStatusGetsItsRunTimeInFiveDigits()
+    {
+        app.LinkReply = "L(T003)(-1.23)(4.50)(25)(SN0003)(0)";
+        try
+        {
+            AppFixture.WaitFor(() => N2703Helper.CurrentDevice == "T003", 10000);
+            Assert.Equal(5, N2703Helper.runTimes.Length);
+        }
+        finally
+        {
+            app.LinkReply = "L(T001)(-1.23)(4.50)(25)";
+            AppFixture.WaitFor(() => N2703Helper.CurrentDevice == "T001" && !N2703Helper.isHaveSN && !N2703Helper.isSendVersionflag, 10000);
+        }
+        Assert.Equal(4, N2703Helper.runTimes.Length);
+    }
 }
