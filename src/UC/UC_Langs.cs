@@ -165,10 +165,9 @@ namespace Lornenix.UC
             {
                 var data = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Model.N2703Langs>>(System.IO.File.ReadAllText(N2703Helper.m_langPath));
                 if (data == null) return;
-                // Remove succeeds only if an item in the freshly read list equals the selected
-                // object under N2703Langs equality. Otherwise neither the file nor the grid
-                // changes.
-                var res = data.Remove(sys_data);
+                // The entry whose Name matches the selected one is removed from the freshly read
+                // list. If none matches, neither the file nor the grid changes.
+                var res = data.RemoveAll(t => t.Name == sys_data.Name) > 0;
                 if (res)
                 {
                     System.IO.File.WriteAllText(N2703Helper.m_langPath, Newtonsoft.Json.JsonConvert.SerializeObject(data));

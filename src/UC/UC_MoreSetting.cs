@@ -230,7 +230,6 @@ namespace Lornenix.UC
                     // program reads it.
                     N2703Helper.n2703Setting.Langs = this.radioCN.Checked == false ? 1 : 0;
                     N2703DB.AddorUpdateN2703Cfg(N2703Helper.n2703Setting);
-                    System.Diagnostics.Process.Start(System.Reflection.Assembly.GetExecutingAssembly().Location);
                     System.Diagnostics.Process.Start(Application.ExecutablePath);
                     System.Diagnostics.Process.GetCurrentProcess().Kill();
                     Application.Exit();
