@@ -854,11 +854,12 @@ namespace Lornenix.UC
                     ResetScale(zedGraphControl1);
                     try
                     {
-                        // LeakCheckResult, cleared in BtnAdd_Click, shows its second '&' field.
+                        // LeakCheckResult, cleared in BtnAdd_Click, shows its leak-check field as
+                        // LoadDataAsync does: the fourth with more than three '&', else the second.
                         // Without any '&' the index fails, and the catch shows the whole string.
                         if (!string.IsNullOrEmpty(N2703Helper.LeakCheckResult))
                         {
-                            lblLeakResult.Text = N2703Helper.LeakCheckResult.Split('&')[1];
+                            lblLeakResult.Text = N2703Helper.LeakCheckResult.Split('&')[N2703Helper.LeakCheckResult.Count(k => k == '&') > 3 ? 3 : 1];
                         }
                     }
                     catch (Exception ex)
@@ -884,8 +885,6 @@ namespace Lornenix.UC
             // The previous result is cleared first, so the end-of-test branch of RefreshChart
             // shows nothing unless a new result is set.
             N2703Helper.LeakCheckResult = string.Empty;
-            // The main window's callback receives false before the name dialog opens.
-            N2703Helper.Action_RefreshMainBtn?.Invoke(false);
             var frmInputName = new FormInputName();
 
             if (frmInputName.ShowDialog() == DialogResult.OK)
@@ -898,6 +897,9 @@ namespace Lornenix.UC
                 });
                 if (isSuccess)
                 {
+                    // The main window's callback receives false once the record exists, so a
+                    // cancelled name dialog leaves the main buttons enabled.
+                    N2703Helper.Action_RefreshMainBtn?.Invoke(false);
                     //获取ID //插入成功后要全局查询一次记录
                     N2703DB.GetAllN2703Data("");
                     // The new ID is found by name after a full re-query. With duplicate names the
