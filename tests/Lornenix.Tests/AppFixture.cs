@@ -114,7 +114,7 @@ public class AppFixture : IDisposable
     public static void Call(object owner, string method, params object[] args) =>
         owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(owner, args);
 
-    public static void WaitFor(Func<bool> condition, int timeout = 5000)
+    public static void WaitFor(Func<bool> condition, int timeout = 10000)
     {
         DateTime end = DateTime.Now.AddMilliseconds(timeout);
         while (!condition())

@@ -71,7 +71,7 @@ public class DataPageTests
 
     /// <summary>The leak summary the program builds from D(...) with no serial number on pump T001.</summary>
     private static string Summary(string leak) =>
-        $"{T(LangsEnum.SampleTime)},26-05-04 09:15&{T(LangsEnum.SampleHour)},(2){T(LangsEnum.Hour)} 0 {T(LangsEnum.Minutes)}&{T(LangsEnum.SN)},&{leak}&{T(LangsEnum.Flow)}(mL/min),4.5&Device ID,T001";
+        $"{T(LangsEnum.SampleTime)},26-05-04 09:15&{T(LangsEnum.SampleHour)},(2){T(LangsEnum.Hour)} 0 {T(LangsEnum.Minutes)}&{T(LangsEnum.SN)},{N2703Helper.CurrentSN}&{leak}&{T(LangsEnum.Flow)}(mL/min),4.5&Device ID,T001";
 
     private static string D(string leak) => "D20830012030915(" + leak + ")(0)(26,05,04,4.5)";
 

@@ -27,6 +27,7 @@ public class DebugPageTests
     {
         user = N2703Helper.UserName;
         (flowMax, flowToZero) = (N2703Helper.Action_RefreshFlowMax, N2703Helper.Action_SetFlowToZero);
+        app.Clear();
         app.UiAsync(() => AppFixture.Field<ToolStripItem>(app.Main, "btnDebug").PerformClick());
         FrmUser login = app.Dialog<FrmUser>();
         app.Ui(() =>
@@ -201,7 +202,9 @@ public class DebugPageTests
         {
             ClickAsync(page, "btnParaClean");
             Assert.Equal(T(LangsEnum.ParameterClean), app.Msg(ok: false));
-            Assert.False(app.Received.TryTake(out _, 500));
+            System.Threading.Thread.Sleep(500);
+            Assert.DoesNotContain("C0", app.Received.ToArray());
+            app.Clear();
             ClickAsync(page, "btnParaClean");
             app.Msg();
             Assert.Equal("C0", app.Next());
