@@ -10,19 +10,12 @@ using Lornenix.Model;
 
 namespace Lornenix
 {
-    public class FormAbout : Form
+    public class FormAbout : FrmDialog
     {
         private readonly Label lblHardware;
 
-        public FormAbout()
+        public FormAbout() : base(N2703Helper.GetLangsText(LangsEnum.About), 400, 200)
         {
-            Text = N2703Helper.GetLangsText(LangsEnum.About);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = MinimizeBox = false;
-            ShowInTaskbar = false;
-            ClientSize = new Size(400, 200);
-            Font = new Font("Arial", 10.5F);
             Label lblTitle = new Label { Text = Application.ProductName, Font = new Font("Arial", 14F, FontStyle.Bold), Location = new Point(20, 15), Size = new Size(360, 30) };
             Label lblSoft = new Label { Name = "lblSoft", Text = N2703Helper.GetLangsText(LangsEnum.SoftVersion) + " : " + Assembly.GetExecutingAssembly().GetName().Version, Location = new Point(20, 55), Size = new Size(360, 25) };
             lblHardware = new Label { Name = "lblHardware", Location = new Point(20, 85), Size = new Size(360, 25) };

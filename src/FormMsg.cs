@@ -9,17 +9,12 @@ using Lornenix.Model;
 
 namespace Lornenix
 {
-    public class FormMsg : Form
+    public class FormMsg : FrmDialog
     {
         private FormMsg(string text, bool flag, bool withCancel)
+            : base(N2703Helper.GetLangsText(flag ? LangsEnum.Tips : LangsEnum.Warning), 420, 190)
         {
-            Text = N2703Helper.GetLangsText(flag ? LangsEnum.Tips : LangsEnum.Warning);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterScreen;
-            MaximizeBox = MinimizeBox = false;
-            ShowInTaskbar = false;
-            ClientSize = new Size(420, 190);
-            Font = new Font("Arial", 10.5F);
             Label lblMsg = new Label
             {
                 Name = "lblMsg",
@@ -28,30 +23,8 @@ namespace Lornenix
                 Size = new Size(390, 120),
                 TextAlign = ContentAlignment.MiddleCenter,
             };
-            Button btnOK = new Button
-            {
-                Name = "btnOK",
-                Text = N2703Helper.GetLangsText(LangsEnum.OK),
-                DialogResult = DialogResult.OK,
-                Size = new Size(100, 32),
-                Location = new Point(withCancel ? 95 : 160, 145),
-            };
             Controls.Add(lblMsg);
-            Controls.Add(btnOK);
-            AcceptButton = btnOK;
-            if (withCancel)
-            {
-                Button btnCancel = new Button
-                {
-                    Name = "btnCancel",
-                    Text = N2703Helper.GetLangsText(LangsEnum.Cancel),
-                    DialogResult = DialogResult.Cancel,
-                    Size = new Size(100, 32),
-                    Location = new Point(225, 145),
-                };
-                Controls.Add(btnCancel);
-                CancelButton = btnCancel;
-            }
+            AddButtons(null, withCancel);
         }
 
         public static void ShowMsg(string text, bool flag = true)

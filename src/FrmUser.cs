@@ -13,32 +13,21 @@ using Lornenix.Model;
 
 namespace Lornenix
 {
-    public class FrmUser : Form
+    public class FrmUser : FrmDialog
     {
         private readonly ComboBox cmbUser;
         private readonly TextBox txtPassword;
 
-        public FrmUser()
+        public FrmUser() : base(N2703Helper.GetLangsText(LangsEnum.InputPassword), 340, 160)
         {
-            Text = N2703Helper.GetLangsText(LangsEnum.InputPassword);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = MinimizeBox = false;
-            ShowInTaskbar = false;
-            ClientSize = new Size(340, 160);
-            Font = new Font("Arial", 10.5F);
             Label lblUser = new Label { Text = N2703Helper.GetLangsText(LangsEnum.User), Location = new Point(15, 25), Size = new Size(90, 25) };
             cmbUser = new ComboBox { Name = "cmbUser", Location = new Point(110, 22), Size = new Size(210, 25) };
             cmbUser.Items.AddRange(new object[] { "General", "Super" });
             cmbUser.Text = N2703Helper.UserName;
             Label lblPassword = new Label { Text = N2703Helper.GetLangsText(LangsEnum.Password), Location = new Point(15, 65), Size = new Size(90, 25) };
             txtPassword = new TextBox { Name = "txtPassword", PasswordChar = '*', Location = new Point(110, 62), Size = new Size(210, 25) };
-            Button btnOK = new Button { Name = "btnOK", Text = N2703Helper.GetLangsText(LangsEnum.OK), Location = new Point(60, 110), Size = new Size(100, 32) };
-            Button btnCancel = new Button { Name = "btnCancel", Text = N2703Helper.GetLangsText(LangsEnum.Cancel), DialogResult = DialogResult.Cancel, Location = new Point(180, 110), Size = new Size(100, 32) };
-            btnOK.Click += BtnOK_Click;
-            Controls.AddRange(new Control[] { lblUser, cmbUser, lblPassword, txtPassword, btnOK, btnCancel });
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            Controls.AddRange(new Control[] { lblUser, cmbUser, lblPassword, txtPassword });
+            AddButtons(BtnOK_Click);
         }
 
         private void BtnOK_Click(object sender, EventArgs e)

@@ -11,30 +11,19 @@ using Lornenix.SQL;
 
 namespace Lornenix
 {
-    public class HostFrm : Form
+    public class HostFrm : FrmDialog
     {
         private readonly TextBox txtIP;
         private readonly TextBox txtPort;
 
-        public HostFrm()
+        public HostFrm() : base(N2703Helper.GetLangsText(LangsEnum.Host), 340, 160)
         {
-            Text = N2703Helper.GetLangsText(LangsEnum.Host);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            StartPosition = FormStartPosition.CenterParent;
-            MaximizeBox = MinimizeBox = false;
-            ShowInTaskbar = false;
-            ClientSize = new Size(340, 160);
-            Font = new Font("Arial", 10.5F);
             Label lblIP = new Label { Text = N2703Helper.GetLangsText(LangsEnum.IP), Location = new Point(15, 25), Size = new Size(80, 25) };
             txtIP = new TextBox { Name = "txtIP", Text = N2703Helper.n2703Setting.HostIP, Location = new Point(100, 22), Size = new Size(220, 25) };
             Label lblPort = new Label { Text = N2703Helper.GetLangsText(LangsEnum.Port), Location = new Point(15, 65), Size = new Size(80, 25) };
             txtPort = new TextBox { Name = "txtPort", Text = N2703Helper.n2703Setting.HostPort.ToString(), Location = new Point(100, 62), Size = new Size(220, 25) };
-            Button btnOK = new Button { Name = "btnOK", Text = N2703Helper.GetLangsText(LangsEnum.OK), Location = new Point(60, 110), Size = new Size(100, 32) };
-            Button btnCancel = new Button { Name = "btnCancel", Text = N2703Helper.GetLangsText(LangsEnum.Cancel), DialogResult = DialogResult.Cancel, Location = new Point(180, 110), Size = new Size(100, 32) };
-            btnOK.Click += BtnOK_Click;
-            Controls.AddRange(new Control[] { lblIP, txtIP, lblPort, txtPort, btnOK, btnCancel });
-            AcceptButton = btnOK;
-            CancelButton = btnCancel;
+            Controls.AddRange(new Control[] { lblIP, txtIP, lblPort, txtPort });
+            AddButtons(BtnOK_Click);
         }
 
         private void BtnOK_Click(object sender, EventArgs e)

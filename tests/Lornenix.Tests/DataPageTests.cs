@@ -22,9 +22,13 @@ internal static class SaveDialog
         Form form = null;
         AppFixture.WaitFor(() => (form = app.Ui(() => Application.OpenForms.Cast<Form>()
             .FirstOrDefault(f => f.Visible && f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"))) != null);
+        var dialog = app.Ui(() => (FileDialog)form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+        // Mono's dialog lists the folder on a worker thread, which a click during the listing can
+        // deadlock with; answer once it is done.
+        object vfs = typeof(FileDialog).GetField("vfs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+        AppFixture.WaitFor(() => !(vfs.GetType().GetField("worker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vfs) is System.Threading.Thread worker && worker.IsAlive));
         app.Ui(() =>
         {
-            var dialog = (FileDialog)form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = path;
             ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
         });

@@ -124,6 +124,7 @@ public class DebugPageTests
             Assert.Equal("CR", app.Next());
             app.Reply(Coefficients);
             AppFixture.WaitFor(() => N2703Helper._SendStatus == N2703Helper.SendStatus.Link);
+            app.Clear();
             Click(page, "btnReverse");
             Assert.Equal("F", app.Next());
             Say(page, "RCal:4.98:1");
