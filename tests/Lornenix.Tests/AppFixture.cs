@@ -18,6 +18,7 @@ using System.Windows.Forms;
 using Lornenix;
 using Lornenix.Helper;
 using Lornenix.SQL;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -130,6 +131,25 @@ public class AppFixture : IDisposable
         T form = null;
         WaitFor(() => (form = Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) != null, timeout);
         return form;
+    }
+
+    /// <summary>Fills in the user dialog and presses its OK.</summary>
+    public void LogIn(FrmUser user, string name, string password) => UiAsync(() =>
+    {
+        user.Controls["cmbUser"].Text = name;
+        user.Controls["txtPassword"].Text = password;
+        ((Button)user.Controls["btnOK"]).PerformClick();
+    });
+
+    /// <summary>Clicks a toolbar button that asks for a user, signs in as Super and returns the page it opens.</summary>
+    public T OpenAsSuper<T>(string button) where T : DockContent
+    {
+        Clear();
+        UiAsync(() => Field<ToolStripItem>(Main, button).PerformClick());
+        LogIn(Dialog<FrmUser>(), "Super", "2703");
+        T page = null;
+        WaitFor(() => (page = Ui(() => Field<DockPanel>(Main, "dockPanel2").Contents.OfType<T>().FirstOrDefault())) != null);
+        return page;
     }
 
     /// <summary>Waits for a message box, answers it with OK (or Cancel) and returns its text.</summary>

@@ -27,17 +27,7 @@ public class DebugPageTests
     {
         user = N2703Helper.UserName;
         (flowMax, flowToZero) = (N2703Helper.Action_RefreshFlowMax, N2703Helper.Action_SetFlowToZero);
-        app.Clear();
-        app.UiAsync(() => AppFixture.Field<ToolStripItem>(app.Main, "btnDebug").PerformClick());
-        FrmUser login = app.Dialog<FrmUser>();
-        app.Ui(() =>
-        {
-            login.Controls["cmbUser"].Text = "Super";
-            login.Controls["txtPassword"].Text = "2703";
-            ((Button)login.Controls["btnOK"]).PerformClick();
-        });
-        UC_Debug page = null;
-        AppFixture.WaitFor(() => (page = app.Ui(() => AppFixture.Field<DockPanel>(app.Main, "dockPanel2").Contents.OfType<UC_Debug>().SingleOrDefault())) != null);
+        UC_Debug page = app.OpenAsSuper<UC_Debug>("btnDebug");
         Assert.Equal("A2", app.Next());
         app.Reply("Z0");
         AppFixture.WaitFor(() => Messages(page).Contains(T(LangsEnum.OpenAdjust)));

@@ -71,10 +71,10 @@ public class DialogTests
         {
             FrmUser user = Login("Super", "");
             Assert.Equal(T(LangsEnum.CheckInput), app.Msg());
-            Login(user, "Super", "1234");
+            app.LogIn(user, "Super", "1234");
             Assert.Equal(T(LangsEnum.ErrorPassword), app.Msg());
             Assert.True(app.Ui(() => user.Visible));
-            Login(user, "Super", "2703");
+            app.LogIn(user, "Super", "2703");
             AppFixture.WaitFor(() => app.Ui(() => !user.Visible));
             Assert.Equal(("Super", true), (N2703Helper.UserName, app.Ui(() => debug.Available)));
             Assert.Equal(T(LangsEnum.User) + " : Super", app.Ui(() => AppFixture.Field<ToolStripItem>(app.Main, "lblUser").Text));
@@ -91,14 +91,7 @@ public class DialogTests
     {
         app.UiAsync(() => AppFixture.Field<ToolStripMenuItem>(app.Main, "switchUserToolStripMenuItem").PerformClick());
         FrmUser user = app.Dialog<FrmUser>();
-        Login(user, name, password);
+        app.LogIn(user, name, password);
         return user;
     }
-
-    private void Login(FrmUser user, string name, string password) => app.UiAsync(() =>
-    {
-        user.Controls["cmbUser"].Text = name;
-        user.Controls["txtPassword"].Text = password;
-        ((Button)user.Controls["btnOK"]).PerformClick();
-    });
 }

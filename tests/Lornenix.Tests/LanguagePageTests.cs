@@ -30,16 +30,7 @@ public class LanguagePageTests
     private void OnLanguagePage(Action<UC_Langs, DataGridView> test)
     {
         string saved = File.ReadAllText(N2703Helper.m_langPath);
-        app.UiAsync(() => F<ToolStripItem>(app.Main, "btnLanguage").PerformClick());
-        FrmUser user = app.Dialog<FrmUser>();
-        app.Ui(() =>
-        {
-            user.Controls["cmbUser"].Text = "Super";
-            user.Controls["txtPassword"].Text = "2703";
-            ((Button)user.Controls["btnOK"]).PerformClick();
-        });
-        UC_Langs page = null;
-        AppFixture.WaitFor(() => (page = app.Ui(() => F<DockPanel>(app.Main, "dockPanel2").Contents.OfType<UC_Langs>().FirstOrDefault())) != null);
+        UC_Langs page = app.OpenAsSuper<UC_Langs>("btnLanguage");
         try
         {
             test(page, F<DataGridView>(page, "dataGridView1"));

@@ -150,16 +150,7 @@ public class SettingPageTests
     public void DebugPageSetsTheIdAndRefusesAShortOne()
     {
         Action flowMax = N2703Helper.Action_RefreshFlowMax, flowToZero = N2703Helper.Action_SetFlowToZero;
-        app.UiAsync(() => F<ToolStripItem>(app.Main, "btnDebug").PerformClick());
-        FrmUser user = app.Dialog<FrmUser>();
-        app.Ui(() =>
-        {
-            user.Controls["cmbUser"].Text = "Super";
-            user.Controls["txtPassword"].Text = "2703";
-            ((Button)user.Controls["btnOK"]).PerformClick();
-        });
-        AppFixture.WaitFor(() => app.Ui(() => F<DockPanel>(app.Main, "dockPanel2").Contents.OfType<UC_Debug>().Any()));
-        var page = app.Ui(() => F<DockPanel>(app.Main, "dockPanel2").Contents.OfType<UC_Debug>().Single());
+        var page = app.OpenAsSuper<UC_Debug>("btnDebug");
         TextBox txtID = F<TextBox>(page, "txtID");
         try
         {
