@@ -11,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing;
 using System.Linq;
 using System.Threading;
@@ -455,12 +456,12 @@ namespace Lornenix
                 lblID.Text = "ID : " + iD;
                 // CurrentPress keeps the raw device value, and only the label shows the converted
                 // one. Unit 1 shows four decimals and every other unit two.
-                N2703Helper.CurrentPress = Convert.ToDouble(lst[1]);
+                N2703Helper.CurrentPress = Convert.ToDouble(lst[1], CultureInfo.InvariantCulture);
                 double leaveValue = N2703Helper.ConvertFromPsig(N2703Helper.CurrentPress);
                 this.lblPress.Text = $"P : {leaveValue.ToString(N2703Helper.n2703Setting.Unit == 1 ? "F4" : "F2")} ({N2703Helper.GetUnitName()})";
 
                 // Flow is shown with two decimals, so "3.456" becomes "F : 3.46 (mL/min)".
-                lblFlow.Text = "F : " + Convert.ToDouble(lst[2]).ToString("F2") + " (mL/min)";
+                lblFlow.Text = "F : " + Convert.ToDouble(lst[2], CultureInfo.InvariantCulture).ToString("F2") + " (mL/min)";
                 #endregion
 
             });

@@ -36,9 +36,10 @@ namespace Lornenix.Helper
                 {
                     fi.Directory.Create();
                 }
-                // FileMode.Create overwrites any existing file at this path.
-                FileStream fs = new FileStream(filePath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
+                // FileMode.Create overwrites any existing file at this path. Both are released when
+                // the try block is left, also when a step below fails.
+                using FileStream fs = new FileStream(filePath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+                using StreamWriter sw = new StreamWriter(fs, Encoding.UTF8);
                 List<string> lstHeadText = new List<string>();
                 List<string> lstText = new List<string>();
                 #region 表头

@@ -71,13 +71,13 @@ namespace Lornenix.Helper
                 }
                 httpWebRequest.Method = "POST";
                 httpWebRequest.ContentType = "application/json";
-                Stream requestStream = httpWebRequest.GetRequestStream();
+                using Stream requestStream = httpWebRequest.GetRequestStream();
                 requestStream.Write(json, 0, json.Length);
                 // 300000 ms is five minutes; it is set after the request stream was obtained, so
                 // it cannot govern that earlier call.
                 httpWebRequest.Timeout = 300000;
                 // GetResponse throws WebException for error status codes, so those end in the
-                // catch and return false.
+                // catch, which closes the error response, and return false.
                 HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                 Stream responseStream = httpWebResponse.GetResponseStream();
                 StreamReader streamReader = new StreamReader(responseStream, Encoding.UTF8);
@@ -98,6 +98,7 @@ namespace Lornenix.Helper
             }
             catch (Exception ex)
             {
+                (ex as WebException)?.Response?.Close();
                 AppLog.Error(ex);
                 // The URL is logged after the exception to show which endpoint failed.
                 AppLog.Debug(url);

@@ -14,6 +14,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Linq;
@@ -553,7 +554,7 @@ namespace Lornenix.Helper
                 double atm = (double)n2703Setting.AtmPressure;
                 // Each psig item has AtmPressure added, and the result is formatted with at most
                 // two decimals; for example, -1.5 + 14.70 gives "13.2".
-                return Arr_PSI.Select(v => (Convert.ToDouble(v) + atm).ToString("0.##")).ToArray();
+                return Arr_PSI.Select(v => (Convert.ToDouble(v, CultureInfo.InvariantCulture) + atm).ToString("0.##")).ToArray();
             }
             return Arr_PSI;
         }

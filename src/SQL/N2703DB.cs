@@ -205,13 +205,9 @@ namespace Lornenix.SQL
             // drops the comma, turning "a = 'x', b = 'y', " into "a = 'x', b = 'y'".
             sql = sql.TrimEnd();
             sql = sql.Substring(0, sql.Length - 1);
-            // The doubled quotes are written back into the caller's sample object, so its potNo is
-            // changed after this call.
-            if (sample.potNo.Contains("'"))
-                sample.potNo = sample.potNo.Replace("'", "''");
             // Matches on potNo, not id, so every row with that potNo is overwritten, uploaded or
             // not.
-            sql += " where potNo = '" + sample.potNo + "' ;";
+            sql += " where potNo = '" + EscapeSql(sample.potNo) + "' ;";
             if (SQLite.ExecuteSql(sql) > 0)
                 return true;
             return false;
@@ -247,16 +243,11 @@ namespace Lornenix.SQL
             bool res = false;
             if (sample != null)
             {
-                // As in the update, the quote-doubled potNo is stored back into the caller's
-                // object, which is why potNo alone is passed below without EscapeSql.
-                if (sample.potNo.Contains("'"))
-                    sample.potNo = sample.potNo.Replace("'", "''");
-
                 // Positional insert of 29 values: the computed id, the 27 formatted fields in the
                 // exact column order of the TakeSample definition, and isUpload fixed to '0' so
                 // the new record counts as pending.
                 string sql = string.Format("insert into TakeSample values ((select case when max(ID) is null then 1 else max(ID)+1 end from TakeSample),'{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}','{8}','{9}','{10}','{11}','{12}','{13}','{14}','{15}','{16}','{17}','{18}','{19}','{20}','{21}','{22}','{23}','{24}','{25}','{26}','0' )"
-                    , EscapeSql(sample.sampleNo), EscapeSql(sample.planNo), sample.potNo, EscapeSql(sample.client), EscapeSql(sample.station), EscapeSql(sample.samplingDate), EscapeSql(sample.longitude), EscapeSql(sample.latitude), EscapeSql(sample.weather), EscapeSql(sample.devCode)
+                    , EscapeSql(sample.sampleNo), EscapeSql(sample.planNo), EscapeSql(sample.potNo), EscapeSql(sample.client), EscapeSql(sample.station), EscapeSql(sample.samplingDate), EscapeSql(sample.longitude), EscapeSql(sample.latitude), EscapeSql(sample.weather), EscapeSql(sample.devCode)
                     , EscapeSql(sample.samplingHeight), EscapeSql(sample.samplingType), EscapeSql(sample.startPressure), EscapeSql(sample.endPressure), EscapeSql(sample.startTime), EscapeSql(sample.endTime), EscapeSql(sample.temp), EscapeSql(sample.hum), EscapeSql(sample.pressure), EscapeSql(sample.windSpeed)
                     , EscapeSql(sample.windDirection), EscapeSql(sample.height), EscapeSql(sample.speed), EscapeSql(sample.tempEnd), EscapeSql(sample.humEnd), EscapeSql(sample.createUser), EscapeSql(sample.remark));
 
@@ -460,8 +451,8 @@ namespace Lornenix.SQL
             bool res = false;
             if (n2703DataDetail != null)
             {
-                // Positional insert of the computed id and five values in table column order.
-                string sql = string.Format("insert into N2703DataDetail values ((select case when max(ID) is null then 1 else max(ID)+1 end from N2703DataDetail),'{0}','{1}','{2}','{3}','{4}' )"
+                // The computed id and five values go to their named columns; backup stays empty.
+                string sql = string.Format("insert into N2703DataDetail (ID,NID,Time,Flow,Press,Unit) values ((select case when max(ID) is null then 1 else max(ID)+1 end from N2703DataDetail),'{0}','{1}','{2}','{3}','{4}' )"
                      , n2703DataDetail.NID, n2703DataDetail.Time, n2703DataDetail.Flow, n2703DataDetail.Press, n2703DataDetail.Unit);
                 var flag = SQLite.ExecuteSql(sql);
                 if (flag > 0)
@@ -704,9 +695,8 @@ namespace Lornenix.SQL
                         }
                         catch (Exception e)//捕获可能发生的异常并进行处理
                         {
-                            // A failing row is logged, the reader is closed and that row is not
-                            // added.
-                            reader.Close();
+                            // A failing row is logged and not added; the rows after it are still
+                            // read.
                             AppLog.Error(e);
                         }
                     }

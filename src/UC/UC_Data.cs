@@ -493,8 +493,9 @@ namespace Lornenix.UC
         /// </summary>
         private void BtnLast_Click(object sender, EventArgs e)
         {
-            // totalPage is the value computed by the most recent RefreshGridData call.
-            currentPage = totalPage;
+            // totalPage is the value computed by the most recent RefreshGridData call; it is 0 for
+            // a record without rows, which stays on page 1.
+            currentPage = Math.Max(totalPage, 1);
             txtCurrentPage.Text = currentPage.ToString();
             RefreshGridData(Convert.ToInt32(dataGridViewData.CurrentRow?.Cells[0].Value));
         }
@@ -504,11 +505,11 @@ namespace Lornenix.UC
         private void BtnNext_Click(object sender, EventArgs e)
         {
             // The page is clamped at totalPage, so clicking Next on the last page reloads that
-            // same page.
+            // same page; a record without rows has no pages and stays on page 1.
             currentPage++;
             if (currentPage >= totalPage)
             {
-                currentPage = totalPage;
+                currentPage = Math.Max(totalPage, 1);
             }
             txtCurrentPage.Text = currentPage.ToString();
             RefreshGridData(Convert.ToInt32(dataGridViewData.CurrentRow?.Cells[0].Value));
@@ -545,12 +546,14 @@ namespace Lornenix.UC
 
             // 创建一个字符串构建器来保存所有曲线上的点位信息
             StringBuilder toolTipText = new StringBuilder();
+            // One drawing surface per move, released when the handler returns.
+            using Graphics graphics = zedGraphControl1.CreateGraphics();
 
             // 遍历所有曲线
             foreach (CurveItem curve in pane.CurveList)
             {
                 // 检查鼠标是否在曲线附近
-                if (pane.FindNearestObject(new PointF(e.X, e.Y), zedGraphControl1.CreateGraphics(), out object nearestObject, out int nearestPointIndex))
+                if (pane.FindNearestObject(new PointF(e.X, e.Y), graphics, out object nearestObject, out int nearestPointIndex))
                 {
                     // FindNearestObject gives a single nearest object for the cursor, so at most
                     // the matching curve adds a line. When the cursor is near neither curve the
@@ -754,11 +757,10 @@ namespace Lornenix.UC
                 // Resetting this flag makes the next live reading in RefreshChart rebuild the
                 // pressure titles.
                 N2703Helper.isNotRefresh = false;
-                // Convert.ToInt32 needs numeric combo text. The key filter on the combo limits
-                // typed text to digits, backspace and dots.
-                pageSize = Convert.ToInt32(cmbPageSize.Text);
-                // TryParse writes currentPage even on failure, when it becomes 0.
-                if (int.TryParse(txtCurrentPage.Text, out currentPage))
+                // The key filter on both boxes lets digits, backspace and dots through, and either
+                // box can be emptied, so both are parsed; a failed parse leaves 0 in the field, and
+                // only positive numbers load a page.
+                if (int.TryParse(cmbPageSize.Text, out pageSize) && pageSize > 0 && int.TryParse(txtCurrentPage.Text, out currentPage) && currentPage > 0)
                 {
                     // The skip is (page - 1) * pageSize, so page 3 at 50 per page skips 100 rows.
                     // The return value is used as the record's total detail count.

@@ -272,20 +272,20 @@ namespace Lornenix.UC
         }
 
         /// <summary>
-        /// Fills the fields from a device reply. Coefficients below a control's Minimum are raised
-        /// to it. Only the leak threshold is clamped at both ends, so a reply above
-        /// numLeakThreshold.Maximum shows the maximum.
+        /// Fills the fields from a device reply. Every value is clamped into its control's range,
+        /// so a reply above a control's Maximum shows the maximum and one below its Minimum the
+        /// minimum.
         /// </summary>
         private void RefreshCoefficient(CoefficientModel model)
         {
             N2703Helper.UpdateUI(this, () =>
             {
-                num010A.Value = model.A < num010A.Minimum ? num010A.Minimum : model.A;
-                num010B.Value = model.B < num010B.Minimum ? num010B.Minimum : model.B;
-                num010C.Value = model.C < num010C.Minimum ? num010C.Minimum : model.C;
-                num1045A.Value = model.LA < num1045A.Minimum ? num1045A.Minimum : model.LA;
-                num1045B.Value = model.LB < num1045B.Minimum ? num1045B.Minimum : model.LB;
-                num1045C.Value = model.LC < num1045C.Minimum ? num1045C.Minimum : model.LC;
+                num010A.Value = Math.Max(num010A.Minimum, Math.Min(model.A, num010A.Maximum));
+                num010B.Value = Math.Max(num010B.Minimum, Math.Min(model.B, num010B.Maximum));
+                num010C.Value = Math.Max(num010C.Minimum, Math.Min(model.C, num010C.Maximum));
+                num1045A.Value = Math.Max(num1045A.Minimum, Math.Min(model.LA, num1045A.Maximum));
+                num1045B.Value = Math.Max(num1045B.Minimum, Math.Min(model.LB, num1045B.Maximum));
+                num1045C.Value = Math.Max(num1045C.Minimum, Math.Min(model.LC, num1045C.Maximum));
                 // 改用 NumericUpDown.Minimum 和 NumericUpDown.Maximum 属性获取动态范围
                 if (model.D > numLeakThreshold.Maximum)
                 {
@@ -300,8 +300,8 @@ namespace Lornenix.UC
                     numLeakThreshold.Value = model.D;
                 }
 
-                numPressA.Value = model.PA < numPressA.Minimum ? numPressA.Minimum : model.PA;
-                numPressB.Value = model.PB < numPressB.Minimum ? numPressB.Minimum : model.PB;
+                numPressA.Value = Math.Max(numPressA.Minimum, Math.Min(model.PA, numPressA.Maximum));
+                numPressB.Value = Math.Max(numPressB.Minimum, Math.Min(model.PB, numPressB.Maximum));
             });
         }
 
@@ -403,8 +403,9 @@ namespace Lornenix.UC
                     file.Directory.Create();
                 }
 
-                FileStream fs = new FileStream(filePath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
-                StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.UTF8);
+                // Both are released when the try block is left, also when a step below fails.
+                using FileStream fs = new FileStream(filePath, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+                using StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.UTF8);
                 // Header rows start with an empty cell and value rows start with the label, so
                 // both rows line up under the same columns.
                 string calibrationStr = ",";

@@ -145,8 +145,14 @@ namespace Lornenix.UC
             // Forces the grid to re-read every row, so in-place edits to an existing entry become
             // visible.
             N2703Helper.n2703LangsDatas.ResetBindings();
-            var save_data = N2703Helper.n2703LangsDatas.ToList();
-            // Overwrites the whole file with the current contents of the shared list.
+            // The list may hold only a query's matches, so the change is applied to the file's own
+            // entries, which are then written back whole.
+            var save_data = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Model.N2703Langs>>(System.IO.File.ReadAllText(N2703Helper.m_langPath));
+            int index = save_data.FindIndex(t => t.Name == newData.Name);
+            if (index < 0)
+                save_data.Add(newData);
+            else
+                save_data[index] = newData;
             System.IO.File.WriteAllText(N2703Helper.m_langPath, Newtonsoft.Json.JsonConvert.SerializeObject(save_data));
             FormMsg.ShowMsg(N2703Helper.GetLangsText(Model.LangsEnum.SaveSuccess), false);
         }

@@ -14,6 +14,7 @@ using Lornenix.SQL;
 using Lornenix.UDPHelper;
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -275,7 +276,7 @@ namespace Lornenix.UC
         }
         private void TxtSN_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (Regex.IsMatch(e.ToString(), "[\u4e00-\u9fa5]"))
+            if (Regex.IsMatch(e.KeyChar.ToString(), "[\u4e00-\u9fa5]"))
             {
                 e.Handled = true; // 忽略中文字符
             }
@@ -584,7 +585,7 @@ namespace Lornenix.UC
                 CmbDefault_SelectedIndexChangedTwo(null, null);
                 d_time = Convert.ToDouble(numTime.Value * 60);
                 d_p1 = (double)N2703Helper.n2703Setting.AtmPressure;
-                d_pipeLength = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex]);
+                d_pipeLength = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex], CultureInfo.InvariantCulture);
                 // Volume in litres × 1000 gives mL, which is scaled by (end pressure + atmospheric
                 // pressure) / 14.69 and divided by minutes. For example, 6 L over 24 h (1440 min)
                 // with a pressure sum of 14.69 gives 6000 / 1440 = 4.17, rounded to 4.2 mL/min.
@@ -711,7 +712,7 @@ namespace Lornenix.UC
                 // The same pressure correction as in Parameter_Changed. Here the stored indices
                 // are read as they are, without first copying the combo selections.
                 double d_p1 = (double)N2703Helper.n2703Setting.AtmPressure;
-                double d_pipeLength = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex]);
+                double d_pipeLength = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex], CultureInfo.InvariantCulture);
                 double flow = Math.Round((d_volume * 1000 * ((d_pipeLength + d_p1) / 14.69)) / d_time, 1, MidpointRounding.AwayFromZero);
                 double MaxFlow = N2703Helper.n2703Setting.AppType.Equals("Brilerel") ? 50 : 99.9;
                 if (flow > MaxFlow)

@@ -273,11 +273,12 @@ namespace Lornenix.UDPHelper
                                         {
                                             // Removes everything from the first "L" up to and
                                             // including the first character of the first line
-                                            // break, which drops a piggy-backed L reply from the
+                                            // break, or to the end when the trimmed reply has
+                                            // none, which drops a piggy-backed L reply from the
                                             // text before the colon split.
                                             int start = receivedMessage.IndexOf("L");
                                             int lastIndex = receivedMessage.IndexOf(Environment.NewLine);
-                                            string removeStr = receivedMessage.Substring(start, lastIndex - start + 1);
+                                            string removeStr = lastIndex < 0 ? receivedMessage.Substring(start) : receivedMessage.Substring(start, lastIndex - start + 1);
                                             receivedMessage = receivedMessage.Replace(removeStr, "");
                                         }
                                         if (receivedMessage.Contains(":"))
@@ -345,7 +346,7 @@ namespace Lornenix.UDPHelper
                                         var flowMin = totalMinutes.ToString();
                                         // The flow field is in tenths of mL/min, so "123" is shown
                                         // as 12.3.
-                                        var flowLmin = (Convert.ToDouble(str2) / 10).ToString();
+                                        var flowLmin = (Convert.ToDouble(str2, CultureInfo.InvariantCulture) / 10).ToString();
 
                                         message = N2703Helper.n2703Setting.Langs == 0
                                             ? string.Format("运行时间信息:{0}-{1}-{2} {3}:{4},星期{5},{6}分钟,{7}mL/min", date, month, day, minute, second, realWeek, flowMin, flowLmin)
@@ -444,8 +445,8 @@ namespace Lornenix.UDPHelper
                                             int lastIndex = receivedMessage.IndexOf(Environment.NewLine);
                                             // Unlike the R branch, this removes up to and
                                             // including the whole two-character line break after
-                                            // the first "L".
-                                            string removeStr = receivedMessage.Substring(start, lastIndex - start + 2);
+                                            // the first "L", or to the end when there is none.
+                                            string removeStr = lastIndex < 0 ? receivedMessage.Substring(start) : receivedMessage.Substring(start, lastIndex - start + 2);
                                             receivedMessage = receivedMessage.Replace(removeStr, "");
                                         }
                                         // A "Start" reply resets the calibration view by sending
@@ -560,14 +561,15 @@ namespace Lornenix.UDPHelper
                     N2703Helper.isConnection = true;
                     N2703Helper.times = 0;
                     N2703Helper.RunOnUiThread(() => N2703Helper.Action_RefreshConnect?.Invoke(true));
-                    // SetCompleteMsg returns empty while a reply is still incomplete. While
-                    // fragments remain in msgQueue, the text is dropped here instead of being
-                    // split.
+                    // SetCompleteMsg returns empty while a reply is still incomplete. A complete
+                    // reply that comes while fragments remain in msgQueue shows that their rest was
+                    // lost, so they are dropped and the reply is split.
                     receivedMessage = SetCompleteMsg(receivedMessage);
-                    if (string.IsNullOrEmpty(receivedMessage) || !N2703Helper.msgQueue.IsEmpty)
+                    if (string.IsNullOrEmpty(receivedMessage))
                     {
                         continue;
                     }
+                    while (N2703Helper.msgQueue.TryDequeue(out _)) { }
                     GetNeedResultInRecicve(receivedMessage);
                 }
                 catch (Exception)
@@ -634,8 +636,8 @@ namespace Lornenix.UDPHelper
 
         /// <summary>
         /// Splits on '=' and spaces and keeps only the tokens that parse as decimals. For example
-        /// "A=1.2 B=3 C=-0.5" yields 1.2, 3 and -0.5, and the labels are dropped. The parse uses
-        /// the current culture.
+        /// "A=1.2 B=3 C=-0.5" yields 1.2, 3 and -0.5, and the labels are dropped. The device writes
+        /// a dot before decimals whatever the culture.
         /// </summary>
         private List<decimal> GetDecimalFormStr(string str)
         {
@@ -643,7 +645,7 @@ namespace Lornenix.UDPHelper
             foreach (var item in str.Split(new char[] { '=', ' ' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 decimal t = new decimal();
-                if (decimal.TryParse(item, out t))
+                if (decimal.TryParse(item, NumberStyles.Number, CultureInfo.InvariantCulture, out t))
                 {
                     list.Add(t);
                 }
@@ -850,8 +852,8 @@ namespace Lornenix.UDPHelper
 
                     if (N2703Helper.n2703Setting.Unit == 0)
                     {
-                        double presSure = Convert.ToDouble(result[0]);
-                        double absPresSure = Convert.ToDouble(result[1]);
+                        double presSure = Convert.ToDouble(result[0], CultureInfo.InvariantCulture);
+                        double absPresSure = Convert.ToDouble(result[1], CultureInfo.InvariantCulture);
                         var oldPsig = presSure.ToString("F4");
                         var absPsig = absPresSure.ToString("F4");
                         absStr = "(" + oldPsig + ")-(" + absPsig + ")=" + (presSure - absPresSure).ToString("F4");
@@ -860,8 +862,8 @@ namespace Lornenix.UDPHelper
                     {
                         // For any unit other than 0 both readings are converted from psig before
                         // subtracting, so the difference is in the selected unit.
-                        double presSure = N2703Helper.ConvertFromPsig(Convert.ToDouble(result[0]));
-                        double absPresSure = N2703Helper.ConvertFromPsig(Convert.ToDouble(result[1]));
+                        double presSure = N2703Helper.ConvertFromPsig(Convert.ToDouble(result[0], CultureInfo.InvariantCulture));
+                        double absPresSure = N2703Helper.ConvertFromPsig(Convert.ToDouble(result[1], CultureInfo.InvariantCulture));
                         var oldPsig = presSure.ToString("F4");
                         var absPsig = absPresSure.ToString("F4");
                         absStr = "(" + oldPsig + ")-(" + absPsig + ")=" + (presSure - absPresSure).ToString("F4");
@@ -904,23 +906,23 @@ namespace Lornenix.UDPHelper
                                 // "-3.2" is stored as -3.2.
                                 if (result2[13].Contains("-"))
                                 {
-                                    startPressure = Convert.ToDouble(result2[13].Trim().Replace("-", "")) * -1;
+                                    startPressure = Convert.ToDouble(result2[13].Trim().Replace("-", ""), CultureInfo.InvariantCulture) * -1;
 
                                 }
                                 else
                                 {
-                                    startPressure = Convert.ToDouble(result2[13].Trim());
+                                    startPressure = Convert.ToDouble(result2[13].Trim(), CultureInfo.InvariantCulture);
                                 }
                                 n2703Sample.startPressure = startPressure.ToString();
                                 double endPressure = 0;
                                 if (result2[14].Contains("-"))
                                 {
-                                    endPressure = Convert.ToDouble(result2[14].Trim().Replace("-", "")) * -1;
+                                    endPressure = Convert.ToDouble(result2[14].Trim().Replace("-", ""), CultureInfo.InvariantCulture) * -1;
 
                                 }
                                 else
                                 {
-                                    endPressure = Convert.ToDouble(result2[14].Trim());
+                                    endPressure = Convert.ToDouble(result2[14].Trim(), CultureInfo.InvariantCulture);
                                 }
                                 n2703Sample.endPressure = endPressure.ToString();
                                 n2703Sample.startTime = result2[15];
@@ -931,9 +933,9 @@ namespace Lornenix.UDPHelper
                                 AppLog.Debug($"{startTimeLocal},{startTimeLocal.ToString("yyyy-MM-ddTHH:mm:ss.fffZ")}");
                                 int durationMinutes = Convert.ToInt32(result2[16]);
                                 n2703Sample.endTime = startTimeLocal.AddMinutes(durationMinutes).ToString("yyyy-MM-ddTHH:mm:ss.fffZ");
-                                double tempStart = Convert.ToDouble(result2[17]);
+                                double tempStart = Convert.ToDouble(result2[17], CultureInfo.InvariantCulture);
                                 n2703Sample.temp = tempStart.ToString();
-                                double humStart = Convert.ToDouble(result2[18]);
+                                double humStart = Convert.ToDouble(result2[18], CultureInfo.InvariantCulture);
                                 n2703Sample.hum = humStart.ToString();
                                 n2703Sample.pressure = result2[19];
                                 n2703Sample.windSpeed = result2[20];
@@ -1075,9 +1077,9 @@ namespace Lornenix.UDPHelper
                         outputCount = Convert.ToInt32(list[3]);
                     }
                 }
-                var Press = double.Parse(PressStr);
+                var Press = double.Parse(PressStr, CultureInfo.InvariantCulture);
                 Press = N2703Helper.ConvertFromPsig(Press);
-                var Flow = double.Parse(FlowStr);
+                var Flow = double.Parse(FlowStr, CultureInfo.InvariantCulture);
                 int rcount = N2703Helper.GetRcount;
                 // The time axis is the row counter times the sample interval. Old firmware counts
                 // one step ahead: rcount 3 with interval 10 gives 30, or 40 on old firmware.
@@ -1199,8 +1201,8 @@ namespace Lornenix.UDPHelper
                         if (N2703Helper.n2703Setting.Unit != 0)
                         {
                             List<string> strs = GetResultStrings(receivedMessage, 3);
-                            double firstStr = N2703Helper.ConvertFromPsig(Convert.ToDouble(strs[0]));
-                            double secondStr = N2703Helper.ConvertFromPsig(Convert.ToDouble(strs[1]));
+                            double firstStr = N2703Helper.ConvertFromPsig(Convert.ToDouble(strs[0], CultureInfo.InvariantCulture));
+                            double secondStr = N2703Helper.ConvertFromPsig(Convert.ToDouble(strs[1], CultureInfo.InvariantCulture));
                             double absValue = (firstStr - secondStr);
                             outputMsg = "(" + firstStr.ToString("N4") + ")-(" + secondStr.ToString("N4") + ")=" + absValue.ToString("N4");
                         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -191,6 +192,25 @@ public class DataPageTests
     }
 
     [Fact]
+    public void ACommaDecimalLocaleStillReadsThePumpsDotDecimals()
+    {
+        UC_Data page = Open();
+        CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            StartRun(page, NewName("comma"), D("-1.50,-1.40,0"));
+            AnswerE(0, 3, 3, "5");
+            WaitRunEnd(page);
+            Assert.Equal(new[] { -1.2, -1.3, -1.4 }, app.Ui(() => N2703DB.GetAllN2703DataDetail(N2703Helper.CurrentID)).Take(3).Select(d => d.Press));
+        }
+        finally
+        {
+            CultureInfo.DefaultThreadCurrentCulture = null;
+            Close(page);
+        }
+    }
+
+    [Fact]
     public void APumpThatStopsAnsweringEndsTheRunAndFreesThePage()
     {
         UC_Data page = Open();
@@ -210,8 +230,9 @@ public class DataPageTests
     [Fact]
     public void QueryFindsTheRecordAndThePagerWalksItsRows()
     {
-        string name = NewName("pages");
+        string name = NewName("pages"), empty = NewName("nopages");
         Seed(name, 25);
+        Seed(empty, 0);
         UC_Data page = Open();
         try
         {
@@ -238,6 +259,19 @@ public class DataPageTests
             app.Ui(() => F<ToolStripItem>(page, "txtCurrentPage").Text = "x");
             ClickAsync(page, "btnJump");
             Assert.Equal(T(LangsEnum.CurrentPageValueError), app.Msg());
+            app.Ui(() => F<ToolStripItem>(page, "txtCurrentPage").Text = "0");
+            ClickAsync(page, "btnJump");
+            Assert.Equal(T(LangsEnum.CurrentPageValueError), app.Msg());
+            app.Ui(() => { F<ToolStripItem>(page, "txtCurrentPage").Text = "1"; F<ToolStripItem>(page, "cmbPageSize").Text = "10."; });
+            ClickAsync(page, "btnNext");
+            Assert.Equal(T(LangsEnum.CurrentPageValueError), app.Msg());
+            app.Ui(() => F<ToolStripItem>(page, "cmbPageSize").Text = "10");
+
+            Query(page, empty);
+            AppFixture.WaitFor(() => app.Ui(() => F<DataGridView>(page, "dataGridViewData").Rows.Count) == 1 && Times(page).Length == 0);
+            ClickAsync(page, "btnLast");
+            ClickAsync(page, "btnNext");
+            Assert.Equal("1", app.Ui(() => F<ToolStripItem>(page, "txtCurrentPage").Text));
 
             Query(page, "no-such-" + name);
             AppFixture.WaitFor(() => app.Ui(() => F<DataGridView>(page, "dataGridViewData").Rows.Count) == 0 && Times(page).Length == 0);
@@ -258,6 +292,10 @@ public class DataPageTests
             Query(page, "dp-empty-");
             ClickAsync(page, "btnExport");
             Assert.Equal(T(LangsEnum.NoData), app.Msg());
+            string failed = SaveDialog.NewPath();
+            Assert.False(CSVHelper.SaveCSV(new List<N2703DataDetail>(), failed).Key);
+            new FileStream(failed, FileMode.Open, FileAccess.Write).Dispose();
+            File.Delete(failed);
 
             StartRun(page, NewName("export"), D("-1.50,-1.20,1"));
             AnswerE(0, 2, 2, "10#");

@@ -55,9 +55,9 @@ public class DatabaseTests
         Assert.True(N2703DB.AddN2703Data(new N2703Data { Name = name, CreateTime = new DateTime(2026, 12, 1, 8, 30, 0) }));
         N2703Data header = N2703DB.GetAllN2703Data(name).Single();
         Assert.Equal(new DateTime(2026, 12, 1, 8, 30, 0), header.CreateTime);
+        Assert.True(N2703DB.AddN2703DataDetail(new N2703DataDetail { NID = header.ID, Time = 0, Flow = 5.1, Press = -14.2, Unit = 0 }));
         var details = new List<N2703DataDetail>
         {
-            new N2703DataDetail { NID = header.ID, Time = 0, Flow = 5.1, Press = -14.2, Unit = 0 },
             new N2703DataDetail { NID = header.ID, Time = 5, Flow = 5.0, Press = -12.9, Unit = 0 },
             new N2703DataDetail { NID = header.ID, backup = "a&Leak Check Result,Pass" },
         };

@@ -73,10 +73,12 @@ public class LanguagePageTests
     }
 
     [Fact]
-    public void SavingAChangedEntryWritesItAndTheProgramReadsIt()
+    public void SavingAChangedEntryFoundByAQueryWritesItAndTheProgramReadsIt()
     {
         OnLanguagePage((page, grid) =>
         {
+            int entries = FileEntries().Count;
+            app.Ui(() => { F<TextBox>(page, "txtQuery").Text = "Trigger"; AppFixture.Call(F<Button>(page, "btnQuery"), "OnClick", EventArgs.Empty); });
             Select(grid, "Trigger");
             Assert.Equal("5V Trigger", app.Ui(() => F<TextBox>(page, "txtENname").Text));
             app.Ui(() => F<TextBox>(page, "txtENname").Text = "");
@@ -88,6 +90,7 @@ public class LanguagePageTests
             Assert.Equal(N2703Helper.GetLangsText(LangsEnum.SaveSuccess), app.Msg());
 
             Assert.Equal("Trigger at 5 V", FileEntries().Single(e => e.Name == "Trigger").EN_Name);
+            Assert.Equal(entries, FileEntries().Count);
             Assert.Equal("Trigger at 5 V", N2703Helper.GetLangsText(LangsEnum.Trigger));
         });
     }

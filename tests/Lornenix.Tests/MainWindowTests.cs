@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
 using Lornenix.Helper;
 using Lornenix.UC;
@@ -24,8 +26,10 @@ public class MainWindowTests
     }
 
     [Fact]
-    public void LinkReplyReachesIdPressureAndFlowLabels()
+    public void LinkReplyReachesIdPressureAndFlowLabelsAfterAPieceWhoseRestIsLost()
     {
+        byte[] piece = Encoding.ASCII.GetBytes("QA(1.20");
+        app.Pump.Send(piece, piece.Length, new IPEndPoint(IPAddress.Loopback, app.Port));
         app.LinkReply = "L(T002)(-2.50)(12.345)(25)";
         try
         {
