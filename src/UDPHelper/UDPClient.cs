@@ -127,8 +127,7 @@ namespace Lornenix.UDPHelper
                     try
                     {
                         // Cannot fail on length, because empty strings are skipped just above.
-                        var firstStr = receivedMessage.Substring(0, 1);
-                        switch (firstStr.ToUpper())
+                        switch (receivedMessage.Substring(0, 1).ToUpper())
                         {
                             case "Z"://16参数调整返回
                                 string outputMsg = string.Empty;
@@ -193,8 +192,7 @@ namespace Lornenix.UDPHelper
                             case "V":
                                 N2703Helper.isSendVersionflag = false; //获取到版本号
                                                                        //设置泵流量与版本：v1.20
-                                string pattern = @"[vV]\s*(\d+)\.(\d+)";
-                                Match match = Regex.Match(receivedMessage, pattern);
+                                Match match = Regex.Match(receivedMessage, @"[vV]\s*(\d+)\.(\d+)");
                                 string strValue = "0";
                                 if (match.Success)
                                 {
@@ -284,7 +282,6 @@ namespace Lornenix.UDPHelper
                                         if (receivedMessage.Contains(":"))
                                         {
                                             string[] arr = receivedMessage.Trim().Split(':');
-                                            var caliValue = arr[1].Trim();
                                             string reContent = N2703Helper.GetLangsText(LangsEnum.ReverseCalibration);
                                             // The default label numbers reverse-calibration
                                             // entries in order: with two existing entries whose
@@ -292,8 +289,7 @@ namespace Lornenix.UDPHelper
                                             // with that text plus "3". A third colon field
                                             // replaces the number, so "…:12.3:4" is labelled with
                                             // the text plus "4".
-                                            string refreContent = reContent + (N2703Helper.n2703CaliDatas.Count(t => t.RefeValue.Contains(reContent)) + 1).ToString();
-                                            string refeValue = refreContent;
+                                            string refeValue = reContent + (N2703Helper.n2703CaliDatas.Count(t => t.RefeValue.Contains(reContent)) + 1).ToString();
                                             if (arr.Length > 2)
                                             {
                                                 refeValue = N2703Helper.GetLangsText(LangsEnum.ReverseCalibration) + arr[2].Trim();
@@ -308,49 +304,49 @@ namespace Lornenix.UDPHelper
                                         // 13-character timestamp, a run duration, and a flow in
                                         // tenths. Each is cut to its maximum length before
                                         // slicing.
-                                        List<string> str = GetResultStrings(receivedMessage, 3);
-                                        string str0 = str[0];
-                                        str0 = str0.Length > 13 ? str0.Substring(0, 13) : str0;
-                                        string str1 = str[1];
+                                        List<string> fields = GetResultStrings(receivedMessage, 3);
+                                        string timestampStr = fields[0];
+                                        timestampStr = timestampStr.Length > 13 ? timestampStr.Substring(0, 13) : timestampStr;
+                                        string durationStr = fields[1];
                                         if (N2703Helper.n2703Setting.IsOverHundred == 1)
                                         {
-                                            str1 = str1.Length > 5 ? str1.Substring(0, 5) : str1;
+                                            durationStr = durationStr.Length > 5 ? durationStr.Substring(0, 5) : durationStr;
                                         }
                                         else
                                         {
-                                            str1 = str1.Length > 4 ? str1.Substring(0, 4) : str1;
+                                            durationStr = durationStr.Length > 4 ? durationStr.Substring(0, 4) : durationStr;
                                         }
 
-                                        string str2 = str[2];
-                                        str2 = str2.Length > 3 ? str2.Substring(0, 3) : str2;
+                                        string flowStr = fields[2];
+                                        flowStr = flowStr.Length > 3 ? flowStr.Substring(0, 3) : flowStr;
                                         // Characters 0-1, 2-3 and 4-5 are printed joined by
                                         // dashes, character 6 is the weekday digit, and characters
                                         // 9-10 and 11-12 are printed as minute:second. Characters
                                         // 7-8 are not read.
-                                        string date = str0.Substring(0, 2);
-                                        string month = str0.Substring(2, 2);
-                                        string day = str0.Substring(4, 2);
-                                        int week = Convert.ToInt32(str0.Substring(6, 1));
+                                        string date = timestampStr.Substring(0, 2);
+                                        string month = timestampStr.Substring(2, 2);
+                                        string day = timestampStr.Substring(4, 2);
+                                        int week = Convert.ToInt32(timestampStr.Substring(6, 1));
                                         // The device's weekday digit is shifted down by one, with
                                         // 1 mapped to 7: digit 1 gives 7 and digit 2 gives 1. The
                                         // result indexes weekArr in the English text.
                                         int realWeek = (week - 1) == 0 ? 7 : (week - 1);
-                                        string minute = str0.Substring(9, 2);
-                                        string second = str0.Substring(11, 2);
-                                        var hourStr = N2703Helper.n2703Setting.IsOverHundred == 1 ? (str1.Substring(0, 3)) : str1.Substring(0, 2);
-                                        var withoutHourStr = N2703Helper.n2703Setting.IsOverHundred == 1 ? (str1.Substring(3, 2)) : (str1.Substring(2, 2));
+                                        string minute = timestampStr.Substring(9, 2);
+                                        string second = timestampStr.Substring(11, 2);
+                                        var hourStr = N2703Helper.n2703Setting.IsOverHundred == 1 ? (durationStr.Substring(0, 3)) : durationStr.Substring(0, 2);
+                                        var withoutHourStr = N2703Helper.n2703Setting.IsOverHundred == 1 ? (durationStr.Substring(3, 2)) : (durationStr.Substring(2, 2));
                                         // The duration is turned into total minutes; for example
                                         // "1230" gives 12*60+30 = 750, and with the wider field
                                         // "10005" gives 100*60+5 = 6005.
                                         var totalMinutes = Convert.ToInt32(hourStr) * 60 + Convert.ToInt32(withoutHourStr);
-                                        var flowMin = totalMinutes.ToString();
+                                        var totalMinutesStr = totalMinutes.ToString();
                                         // The flow field is in tenths of mL/min, so "123" is shown
                                         // as 12.3.
-                                        var flowLmin = (Convert.ToDouble(str2, CultureInfo.InvariantCulture) / 10).ToString();
+                                        var flowLmin = (Convert.ToDouble(flowStr, CultureInfo.InvariantCulture) / 10).ToString();
 
                                         message = N2703Helper.n2703Setting.Langs == 0
-                                            ? string.Format("运行时间信息:{0}-{1}-{2} {3}:{4},星期{5},{6}分钟,{7}mL/min", date, month, day, minute, second, realWeek, flowMin, flowLmin)
-                                            : "Run Time Info:" + date + "-" + month + "-" + day + " " + minute + ":" + second + "," + N2703Helper.weekArr[realWeek] + "," + flowMin + "min," + flowLmin + "mL/min";
+                                            ? string.Format("运行时间信息:{0}-{1}-{2} {3}:{4},星期{5},{6}分钟,{7}mL/min", date, month, day, minute, second, realWeek, totalMinutesStr, flowLmin)
+                                            : "Run Time Info:" + date + "-" + month + "-" + day + " " + minute + ":" + second + "," + N2703Helper.weekArr[realWeek] + "," + totalMinutesStr + "min," + flowLmin + "mL/min";
                                         N2703Helper.RunOnUiThread(() => N2703Helper.Action_AddMsg?.Invoke(message, true));
                                     }
                                     else
@@ -460,18 +456,16 @@ namespace Lornenix.UDPHelper
                                             if (receivedMessage.Contains(":"))
                                             {
                                                 string[] arr = receivedMessage.Trim().Split(':');
-                                                var caliValue = arr[1].Trim();
                                                 string content = N2703Helper.GetLangsText(LangsEnum.Calibration);
                                                 // Same numbering scheme as the reverse-calibration
                                                 // branch, based on entries whose label contains the
                                                 // Calibration text.
-                                                string refreContent = content + (N2703Helper.n2703CaliDatas.Count(t => t.RefeValue.Contains(content)) + 1).ToString();
-                                                string caliValue2 = refreContent;
+                                                string refeValue = content + (N2703Helper.n2703CaliDatas.Count(t => t.RefeValue.Contains(content)) + 1).ToString();
                                                 if (arr.Length > 2)
                                                 {
-                                                    caliValue2 = N2703Helper.GetLangsText(LangsEnum.Calibration) + arr[2].Trim();
+                                                    refeValue = N2703Helper.GetLangsText(LangsEnum.Calibration) + arr[2].Trim();
                                                 }
-                                                N2703Helper.RunOnUiThread(() => N2703Helper.Action_RefreshCaliData?.Invoke(arr[1], caliValue2, false));
+                                                N2703Helper.RunOnUiThread(() => N2703Helper.Action_RefreshCaliData?.Invoke(arr[1], refeValue, false));
                                             }
                                             // A Pass or Fail verdict passes the whole reply with
                                             // the final flag set and then asks for the
@@ -552,10 +546,10 @@ namespace Lornenix.UDPHelper
                 byte[] buffer = new byte[1024];//定义接受字节数组
                 try
                 {
-                    int _len = await Task.Run(() => socket.ReceiveFrom(buffer, ref _remote));
+                    int len = await Task.Run(() => socket.ReceiveFrom(buffer, ref _remote));
 
                     // Replies are decoded as UTF-8, although SendMsg encodes commands as ASCII.
-                    string receivedMessage = Encoding.UTF8.GetString(buffer, 0, _len);
+                    string receivedMessage = Encoding.UTF8.GetString(buffer, 0, len);
                     // Any received datagram marks the device as connected and resets the times
                     // counter, before the content is checked at all.
                     N2703Helper.isConnection = true;
@@ -688,9 +682,8 @@ namespace Lornenix.UDPHelper
                 var dataStr = string.Empty;
                 while (true)
                 {
-                    bool hasData = N2703Helper.msgQueue.TryDequeue(out string dequeueMsg);
 
-                    if (!hasData)
+                    if (!N2703Helper.msgQueue.TryDequeue(out string dequeueMsg))
                     {
                         break;
                     }
@@ -845,8 +838,8 @@ namespace Lornenix.UDPHelper
                 // "(1.5,1.2,0)" gives "(1.5000)-(1.2000)=0.3000" and Pass.
                 if (receivedMessage.Contains("(") && receivedMessage.Contains(")"))
                 {
-                    List<string> list5 = ExtractListFromParentheses(receivedMessage);
-                    string[] result = list5[0].Split(',');
+                    List<string> groups = ExtractListFromParentheses(receivedMessage);
+                    string[] result = groups[0].Split(',');
                     string resultType = result[2];
                     string absStr = string.Empty;
 
@@ -854,9 +847,7 @@ namespace Lornenix.UDPHelper
                     {
                         double presSure = Convert.ToDouble(result[0], CultureInfo.InvariantCulture);
                         double absPresSure = Convert.ToDouble(result[1], CultureInfo.InvariantCulture);
-                        var oldPsig = presSure.ToString("F4");
-                        var absPsig = absPresSure.ToString("F4");
-                        absStr = "(" + oldPsig + ")-(" + absPsig + ")=" + (presSure - absPresSure).ToString("F4");
+                        absStr = "(" + presSure.ToString("F4") + ")-(" + absPresSure.ToString("F4") + ")=" + (presSure - absPresSure).ToString("F4");
                     }
                     else
                     {
@@ -864,9 +855,7 @@ namespace Lornenix.UDPHelper
                         // subtracting, so the difference is in the selected unit.
                         double presSure = N2703Helper.ConvertFromPsig(Convert.ToDouble(result[0], CultureInfo.InvariantCulture));
                         double absPresSure = N2703Helper.ConvertFromPsig(Convert.ToDouble(result[1], CultureInfo.InvariantCulture));
-                        var oldPsig = presSure.ToString("F4");
-                        var absPsig = absPresSure.ToString("F4");
-                        absStr = "(" + oldPsig + ")-(" + absPsig + ")=" + (presSure - absPresSure).ToString("F4");
+                        absStr = "(" + presSure.ToString("F4") + ")-(" + absPresSure.ToString("F4") + ")=" + (presSure - absPresSure).ToString("F4");
                     }
                     if (N2703Helper.n2703Setting.Langs == 1)
                     {
@@ -880,9 +869,9 @@ namespace Lornenix.UDPHelper
 
                     // The second group is a semicolon-separated sample record. It is used only in
                     // QC mode and only with more than 28 fields; fields 0 and 12 are not read.
-                    if (list5.Count() > 1 && N2703Helper.n2703Setting.IsQC == 1)//说明有样品信息
+                    if (groups.Count() > 1 && N2703Helper.n2703Setting.IsQC == 1)//说明有样品信息
                     {
-                        string[] result2 = list5[1].Split(';');
+                        string[] result2 = groups[1].Split(';');
                         try
                         {
 
@@ -971,9 +960,9 @@ namespace Lornenix.UDPHelper
                     // and the flow in field 3. It is combined with the time at the same positions
                     // as the actual set time into a '&'-separated summary, in which '$' in the SN
                     // is replaced by '#'.
-                    if (list5.Count > 2)
+                    if (groups.Count > 2)
                     {
-                        var allStr = list5[2];
+                        var allStr = groups[2];
                         if (allStr.Length > 0 && allStr.Count(t => t == ',') > 2)
                         {
                             var allStrArr = allStr.Split(',');
@@ -1021,7 +1010,7 @@ namespace Lornenix.UDPHelper
                 string needStr = receivedMessage.Substring(0, receivedMessage.Length - 1);
                 if (!N2703Helper.isGetInterval)
                 {
-                    int interval4 = 0;
+                    int parsedInterval = 0;
                     // A reply ending in '#' or '0' takes its last two characters as the interval,
                     // after the '#' is removed; any other reply takes its last character. For
                     // example "…10#" gives 10 and "…5" gives 5. If the characters do not parse,
@@ -1029,16 +1018,16 @@ namespace Lornenix.UDPHelper
                     if (receivedMessage.EndsWith("#") || receivedMessage.EndsWith("0"))
                     {
                         receivedMessage = receivedMessage.Replace("#", "");
-                        if (Int32.TryParse(receivedMessage.Substring(receivedMessage.Length - 2, 2), out interval4))
+                        if (Int32.TryParse(receivedMessage.Substring(receivedMessage.Length - 2, 2), out parsedInterval))
                         {
-                            N2703Helper._interval = interval4;
+                            N2703Helper._interval = parsedInterval;
                         }
                     }
                     else
                     {
-                        if (Int32.TryParse(receivedMessage.Substring(receivedMessage.Length - 1, 1), out interval4))
+                        if (Int32.TryParse(receivedMessage.Substring(receivedMessage.Length - 1, 1), out parsedInterval))
                         {
-                            N2703Helper._interval = interval4;
+                            N2703Helper._interval = parsedInterval;
                         }
                     }
                     N2703Helper.isGetInterval = true;
@@ -1084,15 +1073,15 @@ namespace Lornenix.UDPHelper
                 // The time axis is the row counter times the sample interval. Old firmware counts
                 // one step ahead: rcount 3 with interval 10 gives 30, or 40 on old firmware.
                 int timeSpan = (N2703Helper.isOldVersion ? (rcount + 1) : rcount) * N2703Helper._interval;
-                // Despite its name, this holds the point count at which the series ends. Rows are
-                // added while rcount is below it, and the series is saved when rcount equals it.
-                int interval = int.Parse(TimerStr);
+                // The point count at which the series ends. Rows are added while rcount is below it,
+                // and the series is saved when rcount equals it.
+                int pointCount = int.Parse(TimerStr);
 
                 if (outputCount == -1)
                 {
                     // A row is added only when the counter matches the number of buffered rows,
                     // which keeps rows from being added twice.
-                    if (rcount < interval && rcount == N2703Helper.tempN2703DataDetails.Count)
+                    if (rcount < pointCount && rcount == N2703Helper.tempN2703DataDetails.Count)
                     {
 
                         N2703DataDetail n2703DataDetail = new N2703DataDetail();
@@ -1110,7 +1099,7 @@ namespace Lornenix.UDPHelper
                     // happens on the reply after the last row. With a count of 3, replies at
                     // rcount 0, 1 and 2 add rows, and the next one saves the 3 rows plus a backup
                     // row holding LeakCheckResult.
-                    if (rcount == interval && rcount == N2703Helper.tempN2703DataDetails.Count)
+                    if (rcount == pointCount && rcount == N2703Helper.tempN2703DataDetails.Count)
                     {
                         N2703DataDetail n2703DataDetailBackUp = new N2703DataDetail();
                         n2703DataDetailBackUp.NID = N2703Helper.CurrentID.Value;
@@ -1130,14 +1119,14 @@ namespace Lornenix.UDPHelper
 
                     // A point count of 0 ends the chart and returns to Link without saving
                     // anything.
-                    if (interval == 0)
+                    if (pointCount == 0)
                     {
                         N2703Helper.RunOnUiThread(() => N2703Helper.Action_RefreshChart?.Invoke(null));
                         N2703Helper._SendStatus = N2703Helper.SendStatus.Link;
                     }
                     // With a device counter, a row is added only when the device's count equals
                     // the local counter.
-                    if (rcount < interval && rcount == outputCount)
+                    if (rcount < pointCount && rcount == outputCount)
                     {
                         N2703DataDetail n2703DataDetail = new N2703DataDetail();
                         n2703DataDetail.Time = timeSpan;
@@ -1152,7 +1141,7 @@ namespace Lornenix.UDPHelper
 
                     // The series is saved when both counters reach the point count, or in the
                     // single-point case where the device still reports 0 after the first row.
-                    if ((rcount == interval && interval == outputCount) || (rcount == 1 && interval == 1 && outputCount == 0))
+                    if ((rcount == pointCount && pointCount == outputCount) || (rcount == 1 && pointCount == 1 && outputCount == 0))
                     {
                         N2703DataDetail n2703DataDetailBackUp = new N2703DataDetail();
                         n2703DataDetailBackUp.NID = N2703Helper.CurrentID.Value;
@@ -1201,10 +1190,9 @@ namespace Lornenix.UDPHelper
                         if (N2703Helper.n2703Setting.Unit != 0)
                         {
                             List<string> strs = GetResultStrings(receivedMessage, 3);
-                            double firstStr = N2703Helper.ConvertFromPsig(Convert.ToDouble(strs[0], CultureInfo.InvariantCulture));
-                            double secondStr = N2703Helper.ConvertFromPsig(Convert.ToDouble(strs[1], CultureInfo.InvariantCulture));
-                            double absValue = (firstStr - secondStr);
-                            outputMsg = "(" + firstStr.ToString("N4") + ")-(" + secondStr.ToString("N4") + ")=" + absValue.ToString("N4");
+                            double firstPressure = N2703Helper.ConvertFromPsig(Convert.ToDouble(strs[0], CultureInfo.InvariantCulture));
+                            double secondPressure = N2703Helper.ConvertFromPsig(Convert.ToDouble(strs[1], CultureInfo.InvariantCulture));
+                            outputMsg = "(" + firstPressure.ToString("N4") + ")-(" + secondPressure.ToString("N4") + ")=" + (firstPressure - secondPressure).ToString("N4");
                         }
                         else
                         {
@@ -1264,9 +1252,9 @@ namespace Lornenix.UDPHelper
             int length = input.Length;
             bool insideParentheses = false;
             string item = string.Empty;
-            for (int i2 = 0; i2 < length; i2++)
+            for (int i = 0; i < length; i++)
             {
-                char c = input[i2];
+                char c = input[i];
                 if (c == '(')
                 {
                     insideParentheses = true;
@@ -1336,24 +1324,21 @@ namespace Lornenix.UDPHelper
                             list.Add("0");
                             return list;
                         }
-                        string strLongCc = str.Substring(1, 4);
-                        string minStrCc = str.Substring(5, 1);
-                        string formateStrCc = minStrCc.Equals("-") ? str.Substring(5, 8) : str.Substring(5, 7);
-                        string timerStrCc = minStrCc.Equals("-") ? str.Substring(13, 5) : str.Substring(12, 5);
-                        list.Add(strLongCc?.Trim());
-                        list.Add(formateStrCc?.Trim());
-                        list.Add(timerStrCc?.Trim());
+                        string idStr = str.Substring(1, 4);
+                        string signStr = str.Substring(5, 1);
+                        string pressStr = signStr.Equals("-") ? str.Substring(5, 8) : str.Substring(5, 7);
+                        string flowStr = signStr.Equals("-") ? str.Substring(13, 5) : str.Substring(12, 5);
+                        list.Add(idStr?.Trim());
+                        list.Add(pressStr?.Trim());
+                        list.Add(flowStr?.Trim());
                         break;
                     case 2:
                         // Same letter split as the plain E form in ReadData; fewer than four parts
                         // throws and reaches the catch below.
-                        string[] arrCc = str.Split(new char[] { 'E', 'F', 'S' });
-                        string PressStrCc = arrCc?[1].Trim();
-                        string FlowStrCc = arrCc?[2].Trim();
-                        string TimerStrCc = arrCc?[3].Trim();
-                        list.Add(PressStrCc);
-                        list.Add(FlowStrCc);
-                        list.Add(TimerStrCc);
+                        string[] parts = str.Split(new char[] { 'E', 'F', 'S' });
+                        list.Add(parts?[1].Trim());
+                        list.Add(parts?[2].Trim());
+                        list.Add(parts?[3].Trim());
                         break;
                 }
                 return list;
