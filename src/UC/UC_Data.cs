@@ -601,10 +601,9 @@ namespace Lornenix.UC
                 FormMsg.ShowMsg(N2703Helper.GetLangsText(LangsEnum.PleaseSelect));
                 return;
             }
-            var index = row.Index;
             // The row index is used directly as the index into N2703Helper.n2703Datas. This holds
             // while the grid shows that bound list in its own order.
-            var data = N2703Helper.n2703Datas[index];
+            var data = N2703Helper.n2703Datas[row.Index];
             if (FormMsg.ShowMsgDialog(N2703Helper.GetLangsText(LangsEnum.DeleteAll)) == DialogResult.OK)
             {
                 // The list is re-queried only when the delete succeeds, but SetDefaultData runs
@@ -655,7 +654,7 @@ namespace Lornenix.UC
             {
                 // Starts at -1, so if no row is current or an error occurs, the finally block
                 // clears the details instead of loading a record.
-                int m_currentID = -1;
+                int currentID = -1;
                 N2703Helper.UpdateUI(this, () =>
                 {
                     try
@@ -671,9 +670,8 @@ namespace Lornenix.UC
                                 FormMsg.ShowMsg(N2703Helper.GetLangsText(LangsEnum.PleaseSelect));
                                 return;
                             }
-                            var index = row.Index;
-                            var data = N2703Helper.n2703Datas[index];
-                            m_currentID = data.ID;
+                            var data = N2703Helper.n2703Datas[row.Index];
+                            currentID = data.ID;
                             // All detail rows of the record are read here to build the full
                             // curves, regardless of which page the grid shows.
                             var list = N2703DB.GetAllN2703DataDetail(data.ID);
@@ -740,7 +738,7 @@ namespace Lornenix.UC
                         // This also runs after the early return for a missing row. It loads the
                         // detail page for the selected ID, or clears the details while the ID is
                         // still -1.
-                        RefreshGridData(m_currentID);
+                        RefreshGridData(currentID);
 
                     }
                 });
@@ -764,8 +762,7 @@ namespace Lornenix.UC
                 {
                     // The skip is (page - 1) * pageSize, so page 3 at 50 per page skips 100 rows.
                     // The return value is used as the record's total detail count.
-                    var allCount = N2703DB.GetAllN2703DataDetailNew(ID, (currentPage - 1) * pageSize, pageSize);
-                    totalNum = allCount;
+                    totalNum = N2703DB.GetAllN2703DataDetailNew(ID, (currentPage - 1) * pageSize, pageSize);
                     // Pages round up: 125 rows at 50 per page give ceil(2.5) = 3 pages, and no
                     // rows give 0.
                     totalPage = Convert.ToInt32(Math.Ceiling(Convert.ToDouble(totalNum) / pageSize));

@@ -250,9 +250,9 @@ namespace Lornenix.UC
                 return;
             }
             N2703Helper._SendStatus = N2703Helper.SendStatus.SendID;
-            var id = "I" + txtID.Text.Trim() + Environment.NewLine;
-            N2703Helper.msg = id;
-            UDPClient.Single.SendMsg("I" + txtID.Text.Trim() + Environment.NewLine);
+            var msg = "I" + txtID.Text.Trim() + Environment.NewLine;
+            N2703Helper.msg = msg;
+            UDPClient.Single.SendMsg(msg);
             // Passes the localized SetID text to Action_RefreshMsg when a handler is registered.
             N2703Helper.Action_RefreshMsg?.Invoke(N2703Helper.GetLangsText(LangsEnum.SetID));
             N2703Helper.isSendMsg = true;
@@ -571,8 +571,7 @@ namespace Lornenix.UC
                 if (cbReadFlow.Checked || !richTxtMsg.Text.Contains(msg) || N2703Helper.isSendMsg)
                 {
                     // 将最新消息放到首行 后面是下一次进来 重复的消息，所以只限制消息首条数据 2021-11-15
-                    var content = richTxtMsg.Text;
-                    richTxtMsg.Text = msg + Environment.NewLine + content;
+                    richTxtMsg.Text = msg + Environment.NewLine + richTxtMsg.Text;
                 }
                 N2703Helper.isSendMsg = false;
                 richTxtMsg.SelectionStart = 0;

@@ -173,8 +173,7 @@ namespace Lornenix.UC
                 if (data == null) return;
                 // The entry whose Name matches the selected one is removed from the freshly read
                 // list. If none matches, neither the file nor the grid changes.
-                var res = data.RemoveAll(t => t.Name == sys_data.Name) > 0;
-                if (res)
+                if (data.RemoveAll(t => t.Name == sys_data.Name) > 0)
                 {
                     System.IO.File.WriteAllText(N2703Helper.m_langPath, Newtonsoft.Json.JsonConvert.SerializeObject(data));
                     // The list is refilled from the list that was just written, so grid and file
