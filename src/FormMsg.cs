@@ -1,6 +1,6 @@
 /*
- * The program's message box: a modal window with the text, captioned Tips (flag true) or Warning
- * (flag false), with OK only (ShowMsg) or OK and Cancel (ShowMsgDialog).
+ * The program's message box: a modal window with the text, captioned Tips (isTips true) or Warning
+ * (isTips false), with OK only (ShowMsg) or OK and Cancel (ShowMsgDialog).
  */
 using System.Drawing;
 using System.Windows.Forms;
@@ -11,8 +11,8 @@ namespace Lornenix
 {
     public class FormMsg : FrmDialog
     {
-        private FormMsg(string text, bool flag, bool withCancel)
-            : base(N2703Helper.GetLangsText(flag ? LangsEnum.Tips : LangsEnum.Warning), 420, 190)
+        private FormMsg(string text, bool isTips, bool withCancel)
+            : base(N2703Helper.GetLangsText(isTips ? LangsEnum.Tips : LangsEnum.Warning), 420, 190)
         {
             StartPosition = FormStartPosition.CenterScreen;
             Label lblMsg = new Label
@@ -27,17 +27,17 @@ namespace Lornenix
             AddButtons(null, withCancel);
         }
 
-        public static void ShowMsg(string text, bool flag = true)
+        public static void ShowMsg(string text, bool isTips = true)
         {
-            using (FormMsg frm = new FormMsg(text, flag, false))
+            using (FormMsg frm = new FormMsg(text, isTips, false))
             {
                 frm.ShowDialog();
             }
         }
 
-        public static DialogResult ShowMsgDialog(string text, bool flag = true)
+        public static DialogResult ShowMsgDialog(string text, bool isTips = true)
         {
-            using (FormMsg frm = new FormMsg(text, flag, true))
+            using (FormMsg frm = new FormMsg(text, isTips, true))
             {
                 return frm.ShowDialog();
             }

@@ -269,17 +269,17 @@ namespace Lornenix
             {
                 // The comparison is exact and case-sensitive, so only "Super" shows the debug
                 // button.
-                this.btnDebug.Visible = userName.Equals("Super") ? true : false; ;
+                this.btnDebug.Visible = userName.Equals("Super");
                 this.lblUser.Text = N2703Helper.GetLangsText(LangsEnum.User) + " : " + userName;
             });
         }
 
-        private void RefreshMainBtn(bool arg1)
+        private void RefreshMainBtn(bool enabled)
         {
             this.UpdateUI(statusStrip1, () =>
              {
                  // Start, leak check and purge are always enabled or disabled together.
-                 this.btnStart.Enabled = this.btnLeakCheck.Enabled = this.btnPurgeSystem.Enabled = arg1;
+                 this.btnStart.Enabled = this.btnLeakCheck.Enabled = this.btnPurgeSystem.Enabled = enabled;
              });
         }
 
@@ -457,8 +457,8 @@ namespace Lornenix
                 // CurrentPress keeps the raw device value, and only the label shows the converted
                 // one. Unit 1 shows four decimals and every other unit two.
                 N2703Helper.CurrentPress = Convert.ToDouble(lst[1], CultureInfo.InvariantCulture);
-                double leaveValue = N2703Helper.ConvertFromPsig(N2703Helper.CurrentPress);
-                this.lblPress.Text = $"P : {leaveValue.ToString(N2703Helper.n2703Setting.Unit == 1 ? "F4" : "F2")} ({N2703Helper.GetUnitName()})";
+                double pressure = N2703Helper.ConvertFromPsig(N2703Helper.CurrentPress);
+                this.lblPress.Text = $"P : {pressure.ToString(N2703Helper.n2703Setting.Unit == 1 ? "F4" : "F2")} ({N2703Helper.GetUnitName()})";
 
                 // Flow is shown with two decimals, so "3.456" becomes "F : 3.46 (mL/min)".
                 lblFlow.Text = "F : " + Convert.ToDouble(lst[2], CultureInfo.InvariantCulture).ToString("F2") + " (mL/min)";
@@ -561,7 +561,7 @@ namespace Lornenix
                     // or null msg sends nothing.
                     if (!string.IsNullOrEmpty(N2703Helper.msg)) 
                     {
-                        UDPClient.Single.SendMsg($"{N2703Helper.msg}");
+                        UDPClient.Single.SendMsg(N2703Helper.msg);
                     }
                     break;
             }
@@ -663,11 +663,11 @@ namespace Lornenix
             }
         }
 
-        private void RefreshConnect(bool obj)
+        private void RefreshConnect(bool isOnline)
         {
             this.UpdateUI(() =>
             {
-                if (obj)
+                if (isOnline)
                 {
                     // isShowTips makes the main buttons get enabled only on the first online
                     // report after an offline one. Going offline does not disable them.

@@ -73,7 +73,7 @@ namespace Lornenix.Helper
                 #endregion
 
 
-                string item1 = "";
+                string line = "";
                 string backup = string.Empty;
                 foreach (T t in lst)
                 {
@@ -86,7 +86,7 @@ namespace Lornenix.Helper
                             // row ends with one. A row with Time 5, Flow 500, Press 1.2 and no
                             // backup gives 5,500,1.2,, in the order reflection returns the
                             // properties.
-                            item1 += itemValue + ",";
+                            line += itemValue + ",";
                             // The name is matched with Contains, so any property whose name
                             // includes "backup" is treated this way.
                             if (item.Name.Contains(nameof(N2703DataDetail.backup)) && !string.IsNullOrEmpty(itemValue))
@@ -95,7 +95,7 @@ namespace Lornenix.Helper
                                 {
                                     // With exactly one '&', the raw value, '&' included, replaces
                                     // everything gathered for this row.
-                                    item1 = itemValue;
+                                    line = itemValue;
                                 }
                                 else
                                 {
@@ -112,9 +112,9 @@ namespace Lornenix.Helper
 
                     if (string.IsNullOrEmpty(backup))
                     {
-                        lstText.Add(item1);
+                        lstText.Add(line);
                     }
-                    item1 = "";
+                    line = "";
 
                 }
 

@@ -49,17 +49,17 @@ namespace Lornenix.SQL
         /// </summary>
         public static void CreateTakeSample()
         {
-            string CreateN2703DataSql = "CREATE TABLE IF NOT EXISTS TakeSample (id INTEGER PRIMARY KEY AUTOINCREMENT, " +
+            string createTablesSql = "CREATE TABLE IF NOT EXISTS TakeSample (id INTEGER PRIMARY KEY AUTOINCREMENT, " +
                 "sampleNo TEXT,planNo TEXT,potNo TEXT,client TEXT,station TEXT,samplingDate TEXT,longitude TEXT,latitude TEXT,weather TEXT,devCode TEXT,samplingHeight TEXT,samplingType TEXT," +
                 "startPressure TEXT,endPressure TEXT,startTime TEXT,endTime TEXT,temp TEXT,hum TEXT,pressure TEXT,windSpeed TEXT,windDirection TEXT,height TEXT,speed TEXT,tempEnd TEXT,humEnd TEXT," +
                 "createUser TEXT,remark TEXT,isUpload TEXT);";
 
-            CreateN2703DataSql += "CREATE TABLE IF NOT EXISTS sysCfg (id INTEGER PRIMARY KEY AUTOINCREMENT, " +
+            createTablesSql += "CREATE TABLE IF NOT EXISTS sysCfg (id INTEGER PRIMARY KEY AUTOINCREMENT, " +
                  "N2703DeviceIP TEXT,N2703DevicePort TEXT,N2703StartData TEXT,N2703Flow TEXT,N2703Time TEXT,N2703RunIndex TEXT,N2703Elevation TEXT,N2703EndPress TEXT," +
                  "N2703Langs TEXT,N2703LstRun TEXT,N2703RunWay TEXT,N2703Unit TEXT,N2703UnitName TEXT,N2703Interval TEXT,N2703AppType TEXT,N2703IsQC TEXT,N2703IsTimeOverHundred TEXT,N2703IP TEXT,N2703Port TEXT,N2703NeedLeakCheck TEXT,N2703AtmPressure TEXT" +
                  ");";
-            CreateN2703DataSql += "CREATE TABLE IF NOT EXISTS N2703Data (ID INTEGER PRIMARY KEY, Name TEXT, CreateTime TEXT);";
-            CreateN2703DataSql += "CREATE TABLE IF NOT EXISTS N2703DataDetail (ID INTEGER PRIMARY KEY, NID INTEGER, Time INTEGER, Flow REAL, Press REAL, Unit INTEGER, backup TEXT);";
+            createTablesSql += "CREATE TABLE IF NOT EXISTS N2703Data (ID INTEGER PRIMARY KEY, Name TEXT, CreateTime TEXT);";
+            createTablesSql += "CREATE TABLE IF NOT EXISTS N2703DataDetail (ID INTEGER PRIMARY KEY, NID INTEGER, Time INTEGER, Flow REAL, Press REAL, Unit INTEGER, backup TEXT);";
 
             // The LIKE test matches the text of the table's CREATE statement in sqlite_master, so
             // any column whose definition mentions backup counts as present.
@@ -73,7 +73,7 @@ namespace Lornenix.SQL
             // Table creation runs before the sysCfg checks below, so sysCfg exists when they query
             // it; a freshly created sysCfg already lists both columns, so the ALTER steps are then
             // skipped.
-            SQLite.ExecuteSql(CreateN2703DataSql);
+            SQLite.ExecuteSql(createTablesSql);
             string leakSql = "select * from sqlite_master where name='sysCfg' and sql like '%N2703NeedLeakCheck%'";
             var leakDt = SQLite.ExecuteTable(leakSql);
             // Older databases whose sysCfg was created without this column gain it here;
@@ -141,8 +141,7 @@ namespace Lornenix.SQL
                     newLst.Add("update  TakeSample set isUpload = '1' where  potNo = '" + _item + "';");
                 }
 
-                var a = SQLite.ExecuteSqlTran(newLst);
-                if (a > 0)
+                if (SQLite.ExecuteSqlTran(newLst) > 0)
                     res = true;
             }
             return res;
@@ -153,7 +152,6 @@ namespace Lornenix.SQL
         /// <returns></returns>
         public static List<N2703Sample> GetAllSampleData()
         {
-            List<N2703Sample> lst = new List<N2703Sample>();
             // Only records not yet uploaded are returned, oldest id first.
             string filter = " isUpload = '0' ";
             string sql = "select * from TakeSample where " + filter + " order by id";
@@ -496,7 +494,6 @@ namespace Lornenix.SQL
             // An empty or null Name keeps the 1=1 condition and returns every run, newest ID
             // first; otherwise it matches any Name containing the text.
             string condition = "1=1";
-            List<N2703Data> res = new List<N2703Data>();
             if (!string.IsNullOrEmpty(Name))
             {
                 condition = "Name like '%" + EscapeSql(Name) + "%' ";
@@ -541,7 +538,7 @@ namespace Lornenix.SQL
         /// Fills the shared detail binding list with one slice of a run's details and returns the
         /// total row count used for paging.
         /// </summary>
-        public static int GetAllN2703DataDetailNew(int? NID, int page, int num)
+        public static int GetAllN2703DataDetailNew(int? NID, int offset, int num)
         {
             int count = 0;
 
@@ -573,8 +570,8 @@ namespace Lornenix.SQL
                     }
                 }
             }
-            // page is a row offset, not a page number: page 20 with num 10 returns rows 21 to 30.
-            res = res.Skip(page).Take(num).ToList();
+            // offset 20 with num 10 returns rows 21 to 30.
+            res = res.Skip(offset).Take(num).ToList();
             res.ForEach(t =>
             {
                 // Rows carrying a backup value inside the slice are skipped, so the bound list can
@@ -601,7 +598,6 @@ namespace Lornenix.SQL
             List<T> res = new List<T>();
             try
             {
-                string modelName = type.Name;
                 if (reader != null)
                 {
                     var properties = typeof(T).GetProperties(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);//获取指定名称的属性
@@ -611,7 +607,7 @@ namespace Lornenix.SQL
                         try
                         {
                             object model = Activator.CreateInstance(type);//通过反射创建实体类对象
-                            var _reader = reader.GetValues();
+                            var rowValues = reader.GetValues();
                             for (int i = 0; i < propertyCount; i++)
                             {
                                 bool isSet = false;
@@ -619,7 +615,7 @@ namespace Lornenix.SQL
                                 {
                                     case "Boolean":
                                         {
-                                            var value = _reader[properties[i].Name];
+                                            var value = rowValues[properties[i].Name];
                                             // Empty, "0" and "False" give false, "1" and "True"
                                             // give true; any other text leaves the property at its
                                             // default while isSet still becomes true.
@@ -639,17 +635,17 @@ namespace Lornenix.SQL
                                         {
                                             // Int64 and Int32 properties both go through
                                             // Convert.ToInt32; a missing column gives 0.
-                                            properties[i].SetValue(model, (Convert.ToInt32(_reader[properties[i].Name])));
+                                            properties[i].SetValue(model, (Convert.ToInt32(rowValues[properties[i].Name])));
                                             isSet = true;
                                         }
                                         break;
                                     case "DateTime":
                                         {
-                                            if (_reader[properties[i].Name] != null)
+                                            if (rowValues[properties[i].Name] != null)
                                             {
                                                 // Empty or unparsable text becomes the current time
                                                 // through ConvertToDateTime.
-                                                properties[i].SetValue(model, ConvertToDateTime(_reader[properties[i].Name]));
+                                                properties[i].SetValue(model, ConvertToDateTime(rowValues[properties[i].Name]));
                                             }
                                             else
                                             {
@@ -660,19 +656,19 @@ namespace Lornenix.SQL
                                         break;
                                     case "Single":
                                         {
-                                            properties[i].SetValue(model, Convert.ToSingle(_reader[properties[i].Name]));
+                                            properties[i].SetValue(model, Convert.ToSingle(rowValues[properties[i].Name]));
                                             isSet = true;
                                         }
                                         break;
                                     case "Double":
                                         {
-                                            properties[i].SetValue(model, Convert.ToDouble(_reader[properties[i].Name]));
+                                            properties[i].SetValue(model, Convert.ToDouble(rowValues[properties[i].Name]));
                                             isSet = true;
                                         }
                                         break;
                                     case "String":
                                         {
-                                            properties[i].SetValue(model, Convert.ToString(_reader[properties[i].Name]));
+                                            properties[i].SetValue(model, rowValues[properties[i].Name]);
                                             isSet = true;
                                         }
                                         break;
