@@ -183,8 +183,7 @@ namespace Lornenix.UC
             // The unit names are refreshed before GetUnitName reads them for the message and
             // before the new unit index is sent to the end-pressure display.
             N2703Helper.EnsureLstUnit();
-            string UnitName = N2703Helper.GetUnitName();
-            N2703Helper.Action_AddMsg?.Invoke(N2703Helper.GetLangsText(LangsEnum.UnitChange) + " : " + UnitName, true);
+            N2703Helper.Action_AddMsg?.Invoke(N2703Helper.GetLangsText(LangsEnum.UnitChange) + " : " + N2703Helper.GetUnitName(), true);
             N2703Helper.Action_RefreshEndPress?.Invoke(N2703Helper.n2703Setting.Unit);
             N2703DB.AddorUpdateN2703Cfg(N2703Helper.n2703Setting);
         }
@@ -221,8 +220,7 @@ namespace Lornenix.UC
         {
             // This handler fires whether CN is checked or cleared, so choosing EN also arrives
             // here.
-            DialogResult dialogResult = FormMsg.ShowMsgDialog(N2703Helper.GetLangsText(LangsEnum.RestartSystem));
-            if (dialogResult == DialogResult.OK)
+            if (FormMsg.ShowMsgDialog(N2703Helper.GetLangsText(LangsEnum.RestartSystem)) == DialogResult.OK)
             {
                 try
                 {
@@ -310,14 +308,14 @@ namespace Lornenix.UC
                 System.Threading.Thread.Sleep(1500);
                 string purgeMsg = string.Empty;
                 DateTime dateTime2 = DateTime.Now;
-                string quantity="500";
+                string purgeFlow="500";
                 // The "500" set just above is overwritten here whenever AppType is not "Brilerel".
                 if (N2703Helper.n2703Setting.AppType.Equals("Brilerel"))
                 {
-                    quantity = "500";
+                    purgeFlow = "500";
                 }else
                 {
-                    quantity = "999";
+                    purgeFlow = "999";
                 }
                 // Three layouts are possible. The version-flag layout carries only the day and
                 // time before a fixed tail. The other two start with yyMMdd, the day digit, "00"
@@ -328,16 +326,16 @@ namespace Lornenix.UC
                 }
                 else
                 {
-                    // IsOverHundred 1 makes the pressure field five characters, "07200", instead
+                    // IsOverHundred 1 makes the run-time field five characters, "07200", instead
                     // of four.
-                    string highPressure = N2703Helper.n2703Setting.IsOverHundred == 1 ? "07200" : "7200";
+                    string purgeRunTime = N2703Helper.n2703Setting.IsOverHundred == 1 ? "07200" : "7200";
                     if (N2703Helper.is133Version)
                     {
-                        purgeMsg = $"R{dateTime2.ToString("yyMMdd")}{(int)dateTime2.DayOfWeek + 1}00{dateTime2.ToString("HHmm")}{highPressure}{quantity}0100000" + Environment.NewLine;
+                        purgeMsg = $"R{dateTime2.ToString("yyMMdd")}{(int)dateTime2.DayOfWeek + 1}00{dateTime2.ToString("HHmm")}{purgeRunTime}{purgeFlow}0100000" + Environment.NewLine;
                     }
                     else
                     {
-                        purgeMsg = $"R{dateTime2.ToString("yyMMdd")}{(int)dateTime2.DayOfWeek + 1}00{dateTime2.ToString("HHmm")}7200{quantity}01" + Environment.NewLine;
+                        purgeMsg = $"R{dateTime2.ToString("yyMMdd")}{(int)dateTime2.DayOfWeek + 1}00{dateTime2.ToString("HHmm")}7200{purgeFlow}01" + Environment.NewLine;
                     }
                 }
                 UDPClient.Single.SendMsg(purgeMsg);

@@ -400,8 +400,7 @@ namespace Lornenix.UC
                 FormMsg.ShowMsg(N2703Helper.GetLangsText(LangsEnum.NoDevice), false);
                 return;
             }
-            string msg = string.Empty;
-            msg = string.Format("CI{0}", N2703Helper.n2703Setting.Interval) + Environment.NewLine;
+            string msg = string.Format("CI{0}", N2703Helper.n2703Setting.Interval) + Environment.NewLine;
             UDPClient.Single.SendMsg(msg);
             AddMsg("Save Interval Send Success", true);
         }
@@ -508,21 +507,21 @@ namespace Lornenix.UC
         /// </summary>
         private void ShowAct_Press()
         {
-            double ss = (double)N2703Helper.n2703Setting.AtmPressure;
-            ss = Math.Round(ss, 2, MidpointRounding.AwayFromZero);
+            double pressure = (double)N2703Helper.n2703Setting.AtmPressure;
+            pressure = Math.Round(pressure, 2, MidpointRounding.AwayFromZero);
             if (N2703Helper.n2703Setting.Unit == 2)
             {
-                lblAct_P.Text = ss.ToString("F2") + " psia";
+                lblAct_P.Text = pressure.ToString("F2") + " psia";
             }
             else if (N2703Helper.n2703Setting.Unit == 0)
             {
-                ss = ss - 14.7;
-                lblAct_P.Text = ss.ToString("F2") + " psig";
+                pressure = pressure - 14.7;
+                lblAct_P.Text = pressure.ToString("F2") + " psig";
             }
             else
             {
-                ss = ss - 14.7;
-                lblAct_P.Text = (ss / 0.491154).ToString("F2") + " inHg";
+                pressure = pressure - 14.7;
+                lblAct_P.Text = (pressure / 0.491154).ToString("F2") + " inHg";
             }
         }
         /// <summary>
@@ -530,18 +529,18 @@ namespace Lornenix.UC
         /// Parameter_Changed calls it before reading AtmPressure and EndPressIndex, so the flow it
         /// computes uses the current selections.
         /// </summary>
-        private void CmbDefault_SelectedIndexChangedTwo(object sender, EventArgs e)
+        private void ApplyElevationAndEndPressure(object sender, EventArgs e)
         {
             // The change is detected before ElevationIndex is overwritten. A repeated call with
             // the same elevation therefore skips the pressure refresh, the database write and the
             // list rebuild.
-            bool flag = N2703Helper.n2703Setting.ElevationIndex != cbElevation.SelectedIndex;
+            bool elevationChanged = N2703Helper.n2703Setting.ElevationIndex != cbElevation.SelectedIndex;
             N2703Helper.n2703Setting.ElevationIndex = cbElevation.SelectedIndex;
 
             N2703Helper.n2703Setting.EndPressIndex = cbEndPressure.SelectedIndex;
             // Only an elevation change recomputes atmospheric pressure and saves the
             // configuration. Changing the end pressure alone is stored in memory only.
-            if (flag)
+            if (elevationChanged)
             {
                 N2703Helper.RefreshAtmPressure();
                 N2703DB.AddorUpdateN2703Cfg(N2703Helper.n2703Setting);
@@ -549,7 +548,7 @@ namespace Lornenix.UC
             ShowAct_Press();
             // With unit 2 the end-pressure list is rebuilt after an elevation change.
             // RefreshEndPress keeps the previous selection if it is still in range.
-            if (flag && N2703Helper.n2703Setting.Unit == 2)
+            if (elevationChanged && N2703Helper.n2703Setting.Unit == 2)
             {
                 RefreshEndPress(2);
             }
@@ -578,18 +577,18 @@ namespace Lornenix.UC
             }
             else
             {
-                double d_volume, d_time, d_p1, d_pipeLength;
+                double d_volume, d_time, d_p1, d_endPressure;
                 d_volume = Convert.ToDouble(num_volume.Value);
-                // Must run before d_p1 and d_pipeLength are read, because it stores the selected
+                // Must run before d_p1 and d_endPressure are read, because it stores the selected
                 // indices and may refresh AtmPressure.
-                CmbDefault_SelectedIndexChangedTwo(null, null);
+                ApplyElevationAndEndPressure(null, null);
                 d_time = Convert.ToDouble(numTime.Value * 60);
                 d_p1 = (double)N2703Helper.n2703Setting.AtmPressure;
-                d_pipeLength = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex], CultureInfo.InvariantCulture);
+                d_endPressure = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex], CultureInfo.InvariantCulture);
                 // Volume in litres × 1000 gives mL, which is scaled by (end pressure + atmospheric
                 // pressure) / 14.69 and divided by minutes. For example, 6 L over 24 h (1440 min)
                 // with a pressure sum of 14.69 gives 6000 / 1440 = 4.17, rounded to 4.2 mL/min.
-                double flow = Math.Round(d_volume * 1000 * ((d_pipeLength + d_p1) / 14.69) / d_time, 1, MidpointRounding.AwayFromZero);
+                double flow = Math.Round(d_volume * 1000 * ((d_endPressure + d_p1) / 14.69) / d_time, 1, MidpointRounding.AwayFromZero);
                 double MaxFlow = N2703Helper.n2703Setting.AppType.Equals("Brilerel") ? 50 : 99.9;
                 // A flow above the device limit is shown in red as invalid and zeroed, so the send
                 // is blocked until the inputs change. BtnSave_Click accepts "0000" as unset
@@ -608,7 +607,7 @@ namespace Lornenix.UC
                     // becomes "147". End pressure uses its absolute value in tenths, two digits:
                     // -3 becomes "30".
                     m_p1 = (Math.Round(Math.Abs(d_p1), 1, MidpointRounding.AwayFromZero) * 10).ToString().PadLeft(3, '0');
-                    m_endPressure = (Math.Round(Math.Abs(d_pipeLength), 1, MidpointRounding.AwayFromZero) * 10).ToString().PadLeft(2, '0');
+                    m_endPressure = (Math.Round(Math.Abs(d_endPressure), 1, MidpointRounding.AwayFromZero) * 10).ToString().PadLeft(2, '0');
 
                     // Same tenths encoding as custom mode: 4.2 becomes "042".
                     N2703Helper.flowset = (flow * 10).ToString().PadLeft(3, '0');
@@ -712,8 +711,8 @@ namespace Lornenix.UC
                 // The same pressure correction as in Parameter_Changed. Here the stored indices
                 // are read as they are, without first copying the combo selections.
                 double d_p1 = (double)N2703Helper.n2703Setting.AtmPressure;
-                double d_pipeLength = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex], CultureInfo.InvariantCulture);
-                double flow = Math.Round((d_volume * 1000 * ((d_pipeLength + d_p1) / 14.69)) / d_time, 1, MidpointRounding.AwayFromZero);
+                double d_endPressure = Convert.ToSingle(N2703Helper.Arr_PSI[N2703Helper.n2703Setting.EndPressIndex], CultureInfo.InvariantCulture);
+                double flow = Math.Round((d_volume * 1000 * ((d_endPressure + d_p1) / 14.69)) / d_time, 1, MidpointRounding.AwayFromZero);
                 double MaxFlow = N2703Helper.n2703Setting.AppType.Equals("Brilerel") ? 50 : 99.9;
                 if (flow > MaxFlow)
                 {
@@ -726,7 +725,7 @@ namespace Lornenix.UC
                 else
                 {
                     m_p1 = (Math.Round(Math.Abs(d_p1), 1, MidpointRounding.AwayFromZero) * 10).ToString().PadLeft(3, '0');
-                    m_endPressure = (Math.Round(Math.Abs(d_pipeLength), 1, MidpointRounding.AwayFromZero) * 10).ToString().PadLeft(2, '0');
+                    m_endPressure = (Math.Round(Math.Abs(d_endPressure), 1, MidpointRounding.AwayFromZero) * 10).ToString().PadLeft(2, '0');
                     N2703Helper.flowset = (flow * 10).ToString().PadLeft(3, '0');
 
                     lblFlowTime.Text = string.Format("{0}:{1}(mL/min)" +
@@ -901,12 +900,12 @@ namespace Lornenix.UC
         /// </summary>
         private void SendParameter()
         {
-            var now = N2703Helper.n2703Setting.StartData;
+            var start = N2703Helper.n2703Setting.StartData;
             if (N2703Helper.isSendVersionflag)
             {
                 // Short layout: the weekday as 1 to 7 (Sunday is 1, because DayOfWeek starts at
                 // 0), then HHmm, run time, flow and "01".
-                N2703Helper.msg = string.Format("R{0}{1}{2}{3}01", (int)now.DayOfWeek + 1, now.ToString("HHmm"),
+                N2703Helper.msg = string.Format("R{0}{1}{2}{3}01", (int)start.DayOfWeek + 1, start.ToString("HHmm"),
                 N2703Helper.runTimes, N2703Helper.flowset) + Environment.NewLine;
             }
             else
@@ -924,13 +923,13 @@ namespace Lornenix.UC
                         // The days-ahead field is the whole number of days from now until the
                         // start: a start 2 days and 3 hours away gives "02". This layout also
                         // appends the pressure fields m_p1 and m_endPressure.
-                        N2703Helper.msg = string.Format("R{0}{1}{2}{3}{4}{5}01", now.ToString("yyMMdd"), (int)now.DayOfWeek + 1, now.Subtract(DateTime.Now).Days.ToString().PadLeft(2, '0'), now.ToString("HHmm"),
+                        N2703Helper.msg = string.Format("R{0}{1}{2}{3}{4}{5}01", start.ToString("yyMMdd"), (int)start.DayOfWeek + 1, start.Subtract(DateTime.Now).Days.ToString().PadLeft(2, '0'), start.ToString("HHmm"),
                     N2703Helper.runTimes, N2703Helper.flowset) + m_p1 + m_endPressure + Environment.NewLine;
                     }
                 }
                 else
                 {
-                    N2703Helper.msg = string.Format("R{0}{1}{2}{3}{4}{5}01", now.ToString("yyMMdd"), (int)now.DayOfWeek + 1, now.Subtract(DateTime.Now).Days.ToString().PadLeft(2, '0'), now.ToString("HHmm"),
+                    N2703Helper.msg = string.Format("R{0}{1}{2}{3}{4}{5}01", start.ToString("yyMMdd"), (int)start.DayOfWeek + 1, start.Subtract(DateTime.Now).Days.ToString().PadLeft(2, '0'), start.ToString("HHmm"),
                     N2703Helper.runTimes, N2703Helper.flowset) + Environment.NewLine;
                 }
             }
