@@ -124,18 +124,16 @@ namespace Lornenix.Helper
                         N2703Msg n2703Msg = JsonConvert.DeserializeObject<N2703Msg>(await response.Content.ReadAsStringAsync());
                         if (n2703Msg.stateCode == 200 && n2703Msg.result)
                         {
-                            // Awaiting Task.FromResult only yields the bool; it adds no real
-                            // asynchronous work.
-                            return await Task.FromResult(true);
+                            return true;
                         }
-                        return await Task.FromResult(false);
+                        return false;
                     }
-                    return await Task.FromResult(false);
+                    return false;
                 }
                 catch (Exception ex)
                 {
                     AppLog.Error(ex);
-                    return await Task.FromResult(false);
+                    return false;
 
                 }
 
