@@ -555,15 +555,12 @@ namespace Lornenix.UDPHelper
                     N2703Helper.isConnection = true;
                     N2703Helper.times = 0;
                     N2703Helper.RunOnUiThread(() => N2703Helper.Action_RefreshConnect?.Invoke(true));
-                    // SetCompleteMsg returns empty while a reply is still incomplete. A complete
-                    // reply that comes while fragments remain in msgQueue shows that their rest was
-                    // lost, so they are dropped and the reply is split.
+                    // SetCompleteMsg returns empty while a reply is still incomplete.
                     receivedMessage = SetCompleteMsg(receivedMessage);
                     if (string.IsNullOrEmpty(receivedMessage))
                     {
                         continue;
                     }
-                    while (N2703Helper.msgQueue.TryDequeue(out _)) { }
                     GetNeedResultInRecicve(receivedMessage);
                 }
                 catch (Exception)
@@ -662,11 +659,12 @@ namespace Lornenix.UDPHelper
             });
 
             // A datagram that starts with a letter and ends with a line break counts as complete
-            // on its own, and any queued fragments are left in place.
+            // on its own. Fragments still queued then lost their rest, so they are dropped.
             if (msg.ToCharArray().Length > 0 && Char.IsLetter(msg.ToCharArray()[0]))
             {
                 if (msg.EndsWith(Environment.NewLine))
                 {
+                    N2703Helper.ClearMsgFragmentQueue();
                     return msg;
                 }
             }
